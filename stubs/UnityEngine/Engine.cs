@@ -1,0 +1,193 @@
+// Stand-in for the Unity engine's services: frame-driven time, input set by the host, Debug to standard
+// output, PlayerPrefs in memory, Random, Resources, Application, SystemInfo, Screen.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        /// <summary>Real seconds that one frame lasts.</summary>
+        public const float Step = 0.02f;
+
+        static float _timeScale = 1;
+
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float fixedDeltaTime = Step;
+
+        public static float timeScale
+        {
+            get { return _timeScale; }
+            set { _timeScale = value; }
+        }
+
+        internal static void Advance()
+        {
+            frameCount++;
+            realtimeSinceStartup += Step;
+            deltaTime = Step * _timeScale;
+            time += deltaTime;
+        }
+
+        internal static void Reset()
+        {
+            time = deltaTime = realtimeSinceStartup = 0;
+            frameCount = 0;
+            _timeScale = 1;
+        }
+    }
+
+    public enum KeyCode { None, Escape, Return, Space, Home, Menu, Backspace }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId;
+        public Vector2 position;
+        public Vector2 deltaPosition;
+        public TouchPhase phase;
+        public int tapCount;
+    }
+
+    /// <summary>The host sets a key, the mouse button or touches for the next frame.</summary>
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        static bool mouseDown;
+        static Touch[] touches = new Touch[0];
+
+        public static Vector3 mousePosition;
+        public static bool multiTouchEnabled;
+
+        public static void SetKeyDown(KeyCode key) { keys.Add(key); }
+
+        public static void SetMouseDown(Vector3 position) { mouseDown = true; mousePosition = position; }
+
+        public static void SetTouches(params Touch[] t) { touches = t; }
+
+        internal static void Clear()
+        {
+            keys.Clear();
+            mouseDown = false;
+            touches = new Touch[0];
+        }
+
+        public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
+        public static bool GetMouseButton(int button) { return button == 0 && mouseDown; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+        public static int touchCount { get { return touches.Length; } }
+        public static Touch GetTouch(int index) { return touches[index]; }
+    }
+
+    public static class Debug
+    {
+        public static TextWriter output = Console.Out;
+
+        public static void Log(object message) { output.WriteLine(message == null ? "Null" : message.ToString()); }
+        public static void LogWarning(object message) { Log(message); }
+        public static void LogError(object message) { Log(message); }
+        public static void Log(object message, Object context) { Log(message); }
+    }
+
+    public static class PlayerPrefs
+    {
+        static readonly Dictionary<string, object> keys = new Dictionary<string, object>();
+
+        public static int GetInt(string key, int def = 0) { object v; return keys.TryGetValue(key, out v) && v is int ? (int)v : def; }
+        public static void SetInt(string key, int value) { keys[key] = value; }
+        public static float GetFloat(string key, float def = 0) { object v; return keys.TryGetValue(key, out v) && v is float ? (float)v : def; }
+        public static void SetFloat(string key, float value) { keys[key] = value; }
+        public static string GetString(string key, string def = "") { object v; return keys.TryGetValue(key, out v) && v is string ? (string)v : def; }
+        public static void SetString(string key, string value) { keys[key] = value; }
+        public static bool HasKey(string key) { return keys.ContainsKey(key); }
+        public static void DeleteKey(string key) { keys.Remove(key); }
+        public static void DeleteAll() { keys.Clear(); }
+        public static void Save() { }
+    }
+
+    public static class Random
+    {
+        static System.Random rng = new System.Random(0);
+
+        public static int seed { set { rng = new System.Random(value); } }
+        public static float value { get { return (float)rng.NextDouble(); } }
+        public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+    }
+
+    public class TextAsset : Object
+    {
+        public string text;
+        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
+    }
+
+    /// <summary>Prefabs the host registered, or on demand from its resolver; else a text file from the output's Resources folder.</summary>
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
+
+        public static Func<string, Object> resolver;
+
+        public static void Register(string path, Object o) { registered[path] = o; }
+
+        public static Object Load(string path)
+        {
+            Object o;
+            if (registered.TryGetValue(path, out o)) return o;
+            if (resolver != null && (o = resolver(path)) != null)
+            {
+                registered[path] = o;
+                return o;
+            }
+            foreach (string ext in new[] { ".csv", ".txt", ".bytes", "" })
+            {
+                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
+                if (File.Exists(file)) return new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
+            }
+            return null;
+        }
+
+        public static Object Load(string path, Type type) { return Load(path); }
+
+        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+    }
+
+    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor }
+
+    public static class Application
+    {
+        public static string loadedLevelName = "";
+
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+
+        public static void LoadLevel(string name)
+        {
+            loadedLevelName = name;
+            Debug.Log("Application.LoadLevel(" + name + ")");
+        }
+
+        public static void Quit() { Debug.Log("Application.Quit()"); }
+
+        public static void OpenURL(string url) { Debug.Log("Application.OpenURL(" + url + ")"); }
+    }
+
+    public static class SystemInfo
+    {
+        /// <summary>This machine's memory, in megabytes.</summary>
+        public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
+    }
+
+    public static class Screen
+    {
+        public static int width = 960;
+        public static int height = 640;
+    }
+}

@@ -1,0 +1,182 @@
+// Stand-in for the Unity engine's animation, immediate GUI, audio, camera and textures. Nothing is
+// drawn or heard: clips are blank, and each part keeps the plain state its callers read.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+
+    public enum AnimationBlendMode { Blend, Additive }
+
+    public class AnimationClip : Object
+    {
+        public float length;
+    }
+
+    public class AnimationState
+    {
+        public string name;
+        public AnimationClip clip;
+        public int layer;
+        public float weight;
+        public float speed = 1;
+        public float time;
+        public bool enabled;
+        public WrapMode wrapMode;
+        public AnimationBlendMode blendMode;
+        public readonly List<Transform> mixingTransforms = new List<Transform>();
+
+        public float length { get { return clip == null ? 0 : clip.length; } }
+
+        public void AddMixingTransform(Transform mix) { mixingTransforms.Add(mix); }
+
+        public void AddMixingTransform(Transform mix, bool recursive) { mixingTransforms.Add(mix); }
+    }
+
+    /// <summary>States for the clips it is given; Play and CrossFade enable a state and stop the others of its layer.</summary>
+    public class Animation : Behaviour, IEnumerable, ICloneHook
+    {
+        List<AnimationState> states = new List<AnimationState>();
+
+        public WrapMode wrapMode;
+        public bool playAutomatically = true;
+
+        public AnimationState this[string name]
+        {
+            get { return states.Find(s => s.name == name); }
+        }
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            states.Add(new AnimationState { name = newName, clip = clip });
+        }
+
+        public bool isPlaying { get { return states.Exists(s => s.enabled); } }
+
+        public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
+
+        public bool Play(string name)
+        {
+            AnimationState s = this[name];
+            if (s == null) return false;
+            foreach (AnimationState o in states)
+                if (o != s && o.layer == s.layer) o.enabled = false;
+            s.enabled = true;
+            s.time = 0;
+            if (s.weight == 0) s.weight = 1;
+            return true;
+        }
+
+        public bool Play() { return states.Count > 0 && Play(states[0].name); }
+
+        public void CrossFade(string name) { Play(name); }
+
+        public void CrossFade(string name, float fadeLength) { Play(name); }
+
+        public void Stop() { foreach (AnimationState s in states) s.enabled = false; }
+
+        public void Stop(string name) { AnimationState s = this[name]; if (s != null) s.enabled = false; }
+
+        public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
+
+        public void OnCloned(Dictionary<Object, Object> map)
+        {
+            List<AnimationState> copy = new List<AnimationState>();
+            foreach (AnimationState s in states)
+                copy.Add(new AnimationState { name = s.name, clip = s.clip, layer = s.layer, weight = s.weight, wrapMode = s.wrapMode });
+            states = copy;
+        }
+    }
+
+    /// <summary>Immediate GUI: nothing is drawn; a slider returns the value the host dragged it to this frame, else the value passed.</summary>
+    public static class GUILayout
+    {
+        static readonly Dictionary<int, float> dragged = new Dictionary<int, float>();
+        static int slider;
+
+        public static void SetSlider(int index, float value) { dragged[index] = value; }
+
+        internal static void BeginFrame() { slider = 0; }
+
+        internal static void Clear() { dragged.Clear(); slider = 0; }
+
+        public static void BeginHorizontal() { }
+
+        public static void EndHorizontal() { }
+
+        public static void BeginVertical() { }
+
+        public static void EndVertical() { }
+
+        public static float VerticalSlider(float value, float topValue, float bottomValue)
+        {
+            float v;
+            return dragged.TryGetValue(slider++, out v) ? v : value;
+        }
+
+        public static float HorizontalSlider(float value, float leftValue, float rightValue)
+        {
+            return VerticalSlider(value, leftValue, rightValue);
+        }
+
+        public static bool Button(string text) { return false; }
+
+        public static void Label(string text) { }
+    }
+
+    public class AudioClip : Object { }
+
+    /// <summary>Keeps its clip, loop, mute and whether it plays; logs what it would sound.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public bool mute;
+        public float volume = 1;
+        public bool isPlaying { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = true;
+            if (!mute) Debug.Log("audio: " + (clip == null ? "none" : clip.name));
+        }
+
+        public void Stop() { isPlaying = false; }
+
+        public void PlayOneShot(AudioClip c, float volumeScale = 1)
+        {
+            if (!mute) Debug.Log("audio: " + (c == null ? "none" : c.name));
+        }
+    }
+
+    public class Texture : Object
+    {
+        public int width, height;
+    }
+
+    public class Texture2D : Texture { }
+
+    public class RenderTexture : Texture { }
+
+    /// <summary>A plain orthographic camera: world x and y map to screen pixels around the screen's centre.</summary>
+    public class Camera : Behaviour
+    {
+        public static Camera main;
+        public float orthographicSize = 1;
+        public bool orthographic = true;
+
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            Vector3 local = transform.InverseTransformPoint(p);
+            float unit = Screen.height / 2f / orthographicSize;
+            return new Vector3(Screen.width / 2f + local.x * unit, Screen.height / 2f + local.y * unit, local.z);
+        }
+
+        public Vector3 ScreenToWorldPoint(Vector3 p)
+        {
+            float unit = Screen.height / 2f / orthographicSize;
+            return transform.TransformPoint(new Vector3((p.x - Screen.width / 2f) / unit, (p.y - Screen.height / 2f) / unit, p.z));
+        }
+    }
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+using Xunit;
+
+public class TestScenesTests
+{
+    [Fact]
+    public void NestedCoroutinesEndInsideOut()
+    {
+        string log = new Play().Run("scene TestCoroutine", "frames 40");
+        string[] order = { "start test1 !", "test1 begin!", "test2 begin!", "test3 begin!", "test3 end!", "test2 end!", "test1 end!" };
+        int at = -1;
+        foreach (string line in order)
+        {
+            int next = log.IndexOf(line + "\n", at + 1);
+            Assert.True(next > at, line + " out of order in:\n" + log);
+            at = next;
+        }
+    }
+
+    [Fact]
+    public void WaitsFollowGameTime()
+    {
+        Play play = new Play();
+        string log = play.Run("scene TestCoroutine", "frames 11");
+        Assert.Contains("test3 begin!", log);
+        Assert.DoesNotContain("test3 end!", play.Run("frames 20"));
+        Assert.Contains("test1 end!", play.Run("frames 10"));
+        Assert.DoesNotContain("test2 begin!", new Play().Run("scene TestCoroutine", "set Time.timeScale 0", "frames 40"));
+    }
+
+    [Fact]
+    public void BeHitLayersOverTheIdleOnTheUpperBody()
+    {
+        Play play = new Play();
+        Assert.EndsWith("0.55\n", play.Run("scene TestAnimation"));
+        Assert.Equal("-1", play.Get("TestAnimation.addState.layer"));
+        Assert.Equal("10", play.Get("TestAnimation.normalState.layer"));
+        Assert.Equal("[UpHalfBody]", play.Get("TestAnimation.normalState.mixingTransforms"));
+        Assert.Equal("True", play.Get("TestAnimation.addState.enabled"));
+        Assert.Equal("Loop", play.Get("TestAnimation.normalState.wrapMode"));
+        Assert.EndsWith("0.8\n", play.Run("slider 0 0.8", "frames 1"));
+        play.Run("slider 1 0.3");
+        Assert.Equal("0.3", play.Get("TestAnimation.addState.weight"));
+    }
+
+    [Fact]
+    public void T4MGroundAddsNoBehaviour()
+    {
+        Play play = new Play();
+        play.Run("scene TestAnimation");
+        Assert.NotNull(Host.First(typeof(T4MObjSC)));
+        Assert.Equal("0.55\n0.55\n", play.Run("frames 2").Replace("> frames 2\n", ""));
+    }
+}
