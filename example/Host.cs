@@ -159,8 +159,8 @@ public class Host
         {
             if (at >= args.Count)
             {
-                if (!ps[i].HasDefaultValue) throw new Exception("missing argument " + ps[i].Name);
-                values[i] = ps[i].DefaultValue;
+                if (!ps[i].HasDefaultValue && ps[i].ParameterType != typeof(object)) throw new Exception("missing argument " + ps[i].Name);
+                values[i] = ps[i].HasDefaultValue ? ps[i].DefaultValue : null;
                 continue;
             }
             values[i] = Convert(ps[i].ParameterType, args, ref at);

@@ -35,6 +35,8 @@ public class UI_Rate_Creator : MonoBehaviour, UIBase
     }
     public void Show(object param)
     {
+        Init();
+        UI_Rate.instance.Show(param);
     }
 
     public void Hide(object param)
