@@ -18,6 +18,16 @@ public class Host
         Scene.Reset();
         AndroidUnityInteract.Reset();
         UnityEngine.Random.seed = 0;
+        foreach (Type t in typeof(Host).Assembly.GetTypes())
+        {
+            MethodInfo wire = t.GetMethod("Wire", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null);
+            if (wire != null) wire.Invoke(null, null);
+        }
+        foreach (Type t in Builder.Game.GetTypes())
+        {
+            MethodInfo reset = t.GetMethod("Reset", BindingFlags.Public | BindingFlags.Static, null, Type.EmptyTypes, null);
+            if (reset != null) reset.Invoke(null, null);
+        }
         Resources.resolver = path => path.StartsWith("UIPrefab/") ? Prefabs.Window(path.Substring(9)) : null;
     }
 

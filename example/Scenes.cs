@@ -8,7 +8,7 @@ using UnityEngine;
 public static class Scenes
 {
     /// <summary>Scripts the game scene holds beside the UI root's own fields, each on an object of its name.</summary>
-    public static readonly List<string> GameParts = new List<string> { "GameCtrl", "AudioController" };
+    public static readonly List<string> GameParts = new List<string> { "GameCtrl", "MissionCtrl", "AudioController" };
 
     public static void Load(string name)
     {

@@ -63,6 +63,11 @@ public static class AchievementLoader
         return oriDatas;
     }
 
+    public static void Reset()
+    {
+        realtimeData = new AchievementRealtimeData();
+    }
+
     public static AchievementRealtimeData GetAchievementRealtimeData()
     {
         return realtimeData;

@@ -7,6 +7,9 @@ public class GameCtrl : MonoBehaviour
 {
     private static GameCtrl instance;
 
+    public MyCtrlPlayer m_pCtrlPlayer;
+    public MissionEntity m_MissionEntity;
+
     // 正常速度
     private const float NormalTimeScale = 1f;
 
@@ -18,10 +21,14 @@ public class GameCtrl : MonoBehaviour
     void Awake()
     {
         instance = this;
+        m_pCtrlPlayer = new MyCtrlPlayer();
+        m_MissionEntity = new MissionEntity();
     }
 
     void OnDestroy()
     {
+        MessageDispatcher.Instance.RemoveEntity(m_pCtrlPlayer);
+        MessageDispatcher.Instance.RemoveEntity(m_MissionEntity);
         if (instance == this)
         {
             instance = null;

@@ -35,4 +35,10 @@ public static class GameSceneCtrl
         currentScene = scene;
         currentSceneState = state;
     }
+
+    // 新的一局：回到起始场景
+    public static void Reset()
+    {
+        SetCurrentScene(GameScenes.NoviceVillage, SceneState.ForFighting);
+    }
 }

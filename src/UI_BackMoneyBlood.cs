@@ -10,6 +10,8 @@ public class UI_BackMoneyBlood : MonoBehaviour
     public UILabel lGem;
     public UIButton buttonGoldAdd;
     public UIButton buttonGemAdd;
+    public UILabel lBlood;
+    public UISprite sBlood;
 
     private UI_Common.CommonButtonCallBack callBack;
 
@@ -45,6 +47,13 @@ public class UI_BackMoneyBlood : MonoBehaviour
     {
         lGold.text = GameDataSave.Gold.ToString();
         lGem.text = GameDataSave.Gem.ToString();
+    }
+
+    public void UpdateBlood()
+    {
+        MyPlayerRealtimeData data = MyPlayerLoader.GetMyPlayerRealtimeData();
+        lBlood.text = data.current_blood + "/" + data.max_blood;
+        sBlood.fillAmount = (float)data.current_blood / data.max_blood;
     }
 
     private void ButtonOnClicked(GameObject button)

@@ -45,6 +45,7 @@ public class UI_Manage : MonoBehaviour
     public UI_Pause_Creator uiPauseCreator;
     public UI_Warnning_Creator uiWarnningCreator;
     public UI_Rate_Creator uiRateCreator;
+    public UI_PlayingUI_Creator uiPlayingUICreator;
 
     // 返回键监听的栈，只有栈顶收到返回键
     private List<InputEscapeLisener> escapeLiseners = new List<InputEscapeLisener>();
