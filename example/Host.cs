@@ -292,6 +292,7 @@ public class Host
 
     static void Set(string name, string value)
     {
+        if (name.StartsWith("VipDailyBonusLoader.")) { Say("refused: VIP points come only from purchases"); return; }
         Say(Show(Member(name, value)));
     }
 }

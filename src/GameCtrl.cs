@@ -51,4 +51,16 @@ public class GameCtrl : MonoBehaviour
         GameSceneCtrl.SetCurrentScene(scene, state);
         Application.LoadLevel(scene.ToString());
     }
+
+    /// <summary>
+    /// VIP 等级的加成写进玩家的属性加成。
+    /// </summary>
+    public void UpdatePlayerProperty()
+    {
+        VipDailyBonusOriData data = VipDailyBonusLoader.GetVipDailyBonusOriData(VipDailyBonusLoader.GetVipLevel());
+        PropertyAdd propertyAdd = m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd;
+        propertyAdd.FreeContinueTimes = data.free_continue_times;
+        propertyAdd.GetMoreGold = data.more_gold;
+        propertyAdd.Defence = data.defence;
+    }
 }

@@ -46,6 +46,7 @@ public class UI_Manage : MonoBehaviour
     public UI_Warnning_Creator uiWarnningCreator;
     public UI_Rate_Creator uiRateCreator;
     public UI_PlayingUI_Creator uiPlayingUICreator;
+    public UI_Shop_Creator uiShopCreator;
 
     // 返回键监听的栈，只有栈顶收到返回键
     private List<InputEscapeLisener> escapeLiseners = new List<InputEscapeLisener>();
