@@ -139,8 +139,19 @@ public class Host
         return Scene.Objects.Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
     }
 
+    /// <summary>VIP points and the VIP gift come only from purchases, which the billing stand-in never makes.</summary>
+    static readonly string[] Guarded = { "VipDailyBonusLoader", "UI_Shop_VipGet", "UI_VipWindow.CanRewardGift", "UI_VipWindow.SetCanRewardGift" };
+
+    static bool Refused(string name)
+    {
+        if (!Guarded.Any(g => name == g || name.StartsWith(g + "."))) return false;
+        Say("refused: VIP points and gifts come only from purchases");
+        return true;
+    }
+
     void Call(string[] w)
     {
+        if (Refused(w[1] + "." + w[2])) return;
         Type type = Builder.FindType(w[1]);
         if (type == null) throw new Exception("no type " + w[1]);
         Component target = First(type);
@@ -292,7 +303,7 @@ public class Host
 
     static void Set(string name, string value)
     {
-        if (name.StartsWith("VipDailyBonusLoader.")) { Say("refused: VIP points come only from purchases"); return; }
+        if (Refused(name)) return;
         Say(Show(Member(name, value)));
     }
 }
