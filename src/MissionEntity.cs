@@ -10,6 +10,13 @@ public class MissionEntity : BaseGameEntity
         switch (msgType)
         {
             case FSMMessageType.Mission_SmallGameWin:
+                // 接着的任务是这个小游戏的任务时，任务成功
+                MissionOriData data = MissionCtrl.GetInstance().GetReceivedMissionOriData();
+                if (data != null && data.missionTypes.Contains(MissionType.SmallGame) && data.miniGame == (MiniGameType)extraInfo)
+                {
+                    UI_Manage.GetInstance().uiMissionRelateCreator.Show(new UIMissionRelatePara(MissionRelateWindows.MissionSuccess, UIWindows.PlayingUI));
+                    return true;
+                }
                 return false;
         }
         return false;

@@ -46,6 +46,8 @@ public class UI_Manage : MonoBehaviour
     public UI_Warnning_Creator uiWarnningCreator;
     public UI_Rate_Creator uiRateCreator;
     public UI_PlayingUI_Creator uiPlayingUICreator;
+    public UI_MissionRelate_Creator uiMissionRelateCreator;
+    public UI_ReplayMission_Creator uiReplayMissionCreator;
 
     // 返回键监听的栈，只有栈顶收到返回键
     private List<InputEscapeLisener> escapeLiseners = new List<InputEscapeLisener>();

@@ -327,7 +327,7 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase
 		if (button == buttonGiveUp.gameObject)
 		{
 			AudioController.GetInstance().PlaySound(AudioName.ui_button_close, 1.0f);
-			uiMissionRelate.SetCurrentWindow(MissionRelateWindows.MissionGiveUp,UIWindows.MissionRelateUI);
+			uiMissionRelate.SetCurrentWindow(MissionRelateWindows.MissionGiveUp,UIWindows.MissionRelateUI_MissionFailed);
 		}
 		else if (button == btUnityAds.gameObject)
 		{
@@ -430,7 +430,7 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase
 		case MissionUnlockType.Main:
 			MissionMainOriData threeValueMain = MissionMainLoader.GetMissionOriData(missionID);
 			MissionMainRealData dataMain = MissionMainLoader.GetMissionMainRealData(missionID);
-			if (threeValueMain.specialMission01 != SpecialDataType.Non)
+			if (threeValueMain.specialMission01 != SpecialMission.None)
 			{
 				// Shows an objective as done if it was saved as finished or if
 				// CheckSpecialFinished reports it met now.
@@ -447,7 +447,7 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase
 			{
 				spriteExtra1.spriteName = MyString.SpecMisNoHaveUIname;
 			}
-			if (threeValueMain.specialMission02 != SpecialDataType.Non)
+			if (threeValueMain.specialMission02 != SpecialMission.None)
 			{
 				if (dataMain.hasFinishedSpecial2 || MissionCtrl.GetInstance().CheckSpecialFinished(threeValueMain.specialMission02, threeValueMain.special_02_para, true))
 				{
@@ -468,7 +468,7 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase
 		case MissionUnlockType.Branch:
 			MissionBranchOriData threeValueBranch = MissionBranchLoader.GetMissionBranchOriData(missionID);
 			MissionBranchRealData dataBranch = MissionBranchLoader.GetMissionBranchRealData(missionID);
-			if (threeValueBranch.specialMission01 != SpecialDataType.Non)
+			if (threeValueBranch.specialMission01 != SpecialMission.None)
 			{
 				if (dataBranch.hasFinishedSpecial1 || MissionCtrl.GetInstance().CheckSpecialFinished(threeValueBranch.specialMission01, threeValueBranch.special_01_para, true))
 				{
@@ -483,7 +483,7 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase
 			{
 				spriteExtra1.spriteName = MyString.SpecMisNoHaveUIname;
 			}
-			if (threeValueBranch.specialMission02 != SpecialDataType.Non)
+			if (threeValueBranch.specialMission02 != SpecialMission.None)
 			{
 				if (dataBranch.hasFinishedSpecial2 || MissionCtrl.GetInstance().CheckSpecialFinished(threeValueBranch.specialMission02, threeValueBranch.special_02_para, true))
 				{

@@ -1,19 +1,5 @@
 using UnityEngine;
 
-public struct ShopParam
-{
-    public ShopWindow window;
-    public UIWindows whichCall;
-    public object extraParam;
-
-    public ShopParam(ShopWindow win, UIWindows which, object _extraParam = null)
-    {
-        window = win;
-        whichCall = which;
-        extraParam = _extraParam;
-    }
-}
-
 /// <summary>
 /// Root of the shooting-practice UI. Of its three sub-windows, only the one named by
 /// uiPara.showWhich is meant to be active.
