@@ -126,6 +126,9 @@ public class Host
         if (sprite != null && sprite.enabled) sb.Append(" [" + sprite.spriteName + "]");
         UIButton button = go.GetComponent<UIButton>();
         if (button != null) sb.Append(button.isEnabled ? " (on)" : " (off)");
+        UIWidget widget = go.GetComponent<UIWidget>();
+        if (widget != null && widget.alpha < 1f) sb.Append(" alpha " + widget.alpha.ToString("0.##", CultureInfo.InvariantCulture));
+        if (go.transform.localScale.x != 1f) sb.Append(" scale " + go.transform.localScale.x.ToString("0.##", CultureInfo.InvariantCulture));
         Say(sb.ToString());
         for (int i = 0; i < go.transform.childCount; i++) ShowTree(go.transform.GetChild(i).gameObject, depth + 1);
     }
@@ -228,7 +231,14 @@ public class Host
         if (type == typeof(long)) return long.Parse(s);
         if (type == typeof(float)) return Parse(s);
         if (type == typeof(double)) return double.Parse(s, CultureInfo.InvariantCulture);
-        if (typeof(Texture).IsAssignableFrom(type)) return Activator.CreateInstance(type);
+        if (type == typeof(Vector3)) return new Vector3(Parse(s), Parse(args[at++]), Parse(args[at++]));
+        if (type == typeof(Quaternion)) return Quaternion.Euler(Parse(s), Parse(args[at++]), Parse(args[at++]));
+        if (typeof(Texture).IsAssignableFrom(type))
+        {
+            Texture texture = (Texture)Activator.CreateInstance(type);
+            texture.name = s;
+            return texture;
+        }
         if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
         {
             GameObject go = Find(s).FirstOrDefault();
@@ -237,6 +247,8 @@ public class Host
             if (type == typeof(Transform)) return go.transform;
             return go.GetComponent(type);
         }
+        Type named = typeof(UnityEngine.Object).IsAssignableFrom(type) ? null : Builder.FindType(s);
+        if (named != null && named.IsClass && type.IsAssignableFrom(named)) { at--; return Convert(typeof(object), args, ref at); }
         throw new Exception("can't read " + type.Name);
     }
 

@@ -69,4 +69,14 @@ public class UI_PlayingUI : MonoBehaviour, UIBase
             Debug.Log("UI_PlayingUI: mission list");
         }
     }
+
+    // 武器轮盘
+    public UI_PlayingUI_WeaponList uiWeaponList;
+
+    // 点了轮盘上的一格武器：把它转到中间
+    public void ButtonWeaponClicked(GameObject button)
+    {
+        UI_PlayingUI_WeaponItem item = NGUITools.FindInParents<UI_PlayingUI_WeaponItem>(button);
+        uiWeaponList.uiCenterOnChild.CenterOn(item.transform);
+    }
 }

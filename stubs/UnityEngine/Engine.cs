@@ -95,6 +95,7 @@ namespace UnityEngine
         public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
         public static void Log(object message, Object context) { Log(message); }
+        public static void LogWarning(object message, Object context) { Log(message); }
     }
 
     public static class PlayerPrefs
