@@ -51,4 +51,25 @@ public class GameCtrl : MonoBehaviour
         GameSceneCtrl.SetCurrentScene(scene, state);
         Application.LoadLevel(scene.ToString());
     }
+
+    // 21 点：从开始界面坐到牌桌前下注
+    public void AcceptTwentyOneGame()
+    {
+        UI_Manage.GetInstance().uiTwentyOneCreator.SetCurrentWindow(TwentyOneWindows.Playing_Bet, MonoInstance<UI_TwentyOne>.instance.uiPara.whichCallMe);
+    }
+
+    // 21 点放弃：桌上的赌注不退，离开牌桌
+    public void TwentyOneGameGiveUp()
+    {
+        Debug.Log("twenty-one: given up");
+        TwentyOneGameOverLeave();
+    }
+
+    // 离开 21 点：关掉它的界面，HUD 的金币条和按钮回来
+    public void TwentyOneGameOverLeave()
+    {
+        UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_TwentyOne_Hide);
+        UI_Manage.GetInstance().uiPlayingUICreator.ShowUICommon();
+        UI_Manage.GetInstance().uiPlayingUICreator.EnableButtons();
+    }
 }

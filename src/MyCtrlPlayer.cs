@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -30,7 +31,99 @@ public class MyCtrlPlayer : BaseGameEntity
                 // 复活：回到可控制状态
                 Debug.Log("player: recovered, blood " + MyPlayerLoader.GetMyPlayerRealtimeData().current_blood);
                 return true;
+            case FSMMessageType.MyCtrl_TwentyOneFinishBet:
+                // 21 点下好注：发牌，庄家明牌是 A 时先问保险
+                TwentyOneCtrl.Deal();
+                TwentyOneUI().SetWindowState(TwentyOneWindowState.HideBetShowScore);
+                if (TwentyOneCtrl.DealerShowsAce())
+                {
+                    TwentyOneUI().SetWindowState(TwentyOneWindowState.ShowInsurance);
+                }
+                else
+                {
+                    TwentyOnePlayerTurn();
+                }
+                return true;
+            case FSMMessageType.MyCtrl_TwentyOneInsuranceYes:
+                TwentyOneCtrl.BuyInsurance();
+                TwentyOneUI().SetWindowState(TwentyOneWindowState.HideInsurance);
+                TwentyOnePlayerTurn();
+                return true;
+            case FSMMessageType.MyCtrl_TwentyOneInsuranceNo:
+                TwentyOneUI().SetWindowState(TwentyOneWindowState.HideInsurance);
+                TwentyOnePlayerTurn();
+                return true;
+            case FSMMessageType.MyCtrl_TwentyOneHit:
+                TwentyOneCtrl.PlayerHit();
+                TwentyOneUI().UpdateScore(false);
+                if (TwentyOneCtrl.GetPlayerBestPoints() > 21)
+                {
+                    TwentyOneUI().SetWindowState(TwentyOneWindowState.HideHSD);
+                    TwentyOneUI().ShowBust();
+                    TwentyOneHandOver();
+                }
+                else
+                {
+                    // 21 点了只能停牌
+                    TwentyOneUI().SetWindowState(TwentyOneCtrl.GetPlayerBestPoints() == 21 ? TwentyOneWindowState.ShowS : TwentyOneWindowState.ShowHS);
+                }
+                return true;
+            case FSMMessageType.MyCtrl_TwentyOneStand:
+                TwentyOneUI().SetWindowState(TwentyOneWindowState.HideHSD);
+                TwentyOneCtrl.DealerPlay();
+                TwentyOneHandOver();
+                return true;
+            case FSMMessageType.MyCtrl_TwentyOneDouble:
+                // 赌注界面已经翻倍了：只再要一张，然后停牌
+                TwentyOneCtrl.PlayerHit();
+                TwentyOneUI().SetWindowState(TwentyOneWindowState.HideHSD);
+                if (TwentyOneCtrl.GetPlayerBestPoints() > 21)
+                {
+                    TwentyOneUI().ShowBust();
+                }
+                else
+                {
+                    TwentyOneCtrl.DealerPlay();
+                }
+                TwentyOneHandOver();
+                return true;
+            case FSMMessageType.MyCtrl_TwentyOneRetry:
+                TwentyOneUI().SetCurrentWindow(TwentyOneWindows.Playing_Bet, MonoInstance<UI_TwentyOne>.instance.uiPara.whichCallMe);
+                return true;
         }
         return false;
+    }
+
+    private UI_TwentyOne_Creator TwentyOneUI()
+    {
+        return UI_Manage.GetInstance().uiTwentyOneCreator;
+    }
+
+    // 轮到玩家：谁拿到黑杰克（庄家会偷看暗牌）这一手就结束，否则让玩家停牌、要牌或加倍
+    private void TwentyOnePlayerTurn()
+    {
+        if (TwentyOneCtrl.PlayerHasBlackjack() || TwentyOneCtrl.DealerHasBlackjack())
+        {
+            TwentyOneUI().ShowBlackjack();
+            TwentyOneHandOver();
+        }
+        else
+        {
+            TwentyOneUI().SetWindowState(TwentyOneWindowState.ShowHSD);
+        }
+    }
+
+    // 一手结束：结算，亮出最后的点数，过一会儿出结算界面（离开牌桌时界面关掉，这就不再发生）
+    private void TwentyOneHandOver()
+    {
+        TwentyOneCtrl.Settle();
+        TwentyOneUI().UpdateScore(true);
+        MonoInstance<UI_TwentyOne>.instance.StartCoroutine(ShowTwentyOneGameOver());
+    }
+
+    private IEnumerator ShowTwentyOneGameOver()
+    {
+        yield return new WaitForSeconds(1.5f);
+        TwentyOneUI().SetWindowState(TwentyOneWindowState.ShowGameOver);
     }
 }

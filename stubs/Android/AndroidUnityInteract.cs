@@ -112,4 +112,9 @@ public static class AndroidUnityInteract
         featureViewShowing = false;
         fullScreenShownAt = -1000f;
     }
+
+    public static void FlurryTouched(FlurryType type)
+    {
+        Debug.Log("android: FlurryTouched " + type);
+    }
 }

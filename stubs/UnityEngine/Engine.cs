@@ -116,8 +116,9 @@ namespace UnityEngine
     public static class Random
     {
         static System.Random rng = new System.Random(0);
+        static int mSeed;
 
-        public static int seed { set { rng = new System.Random(value); } }
+        public static int seed { get { return mSeed; } set { mSeed = value; rng = new System.Random(value); } }
         public static float value { get { return (float)rng.NextDouble(); } }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
@@ -181,8 +182,16 @@ namespace UnityEngine
 
     public static class SystemInfo
     {
-        /// <summary>This machine's memory, in megabytes.</summary>
-        public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
+        static int memory;
+
+        /// <summary>This machine's memory, in megabytes, unless the host set another device's (a weak phone).</summary>
+        public static int systemMemorySize
+        {
+            get { return memory > 0 ? memory : (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); }
+            set { memory = value; }
+        }
+
+        internal static void Reset() { memory = 0; }
     }
 
     public static class Screen

@@ -36,6 +36,7 @@ namespace UnityEngine
             PlayerPrefs.DeleteAll();
             GUILayout.Clear();
             Application.loadedLevelName = "";
+            SystemInfo.Reset();
         }
 
         public static void Frame()
