@@ -1,4 +1,5 @@
-/// <summary>Area F (twenty-one): the inspector wiring of the bet panel's scroll bar.</summary>
+/// <summary>Area F (twenty-one): the inspector wiring of the bet panel's scroll bar, and the double's cost
+/// label and icon inside the doubleCost object that the action panel hides with the double button.</summary>
 public static class FWiring
 {
     public static void Wire()
@@ -7,6 +8,12 @@ public static class FWiring
         {
             UI_TwentyOneBet bet = (UI_TwentyOneBet)c;
             bet.uiScrollBar.onChange = bet.OnValueChange;
+        };
+        Builder.Wiring[typeof(UI_TwentyOnePlaying_HSD)] = c =>
+        {
+            UI_TwentyOnePlaying_HSD hsd = (UI_TwentyOnePlaying_HSD)c;
+            hsd.lCost.transform.parent = hsd.doubleCost.transform;
+            hsd.sCostType.transform.parent = hsd.doubleCost.transform;
         };
     }
 }

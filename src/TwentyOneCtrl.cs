@@ -41,6 +41,8 @@ public static class TwentyOneCtrl
         dealerCards.Clear();
         insuranceNumber = 0;
         vsResult = TwentyOneVSresult.NoBodyWin;
+        // 结算界面数着的局数（每 4 局一次广告）也从头数
+        UI_TwentyOneGameOver.TwentyOnFinishedTimesForAds = 0;
     }
 
     // 新的一手：洗好一副牌，玩家、庄家、玩家、庄家（扣着）
