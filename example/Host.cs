@@ -228,6 +228,8 @@ public class Host
         if (type == typeof(long)) return long.Parse(s);
         if (type == typeof(float)) return Parse(s);
         if (type == typeof(double)) return double.Parse(s, CultureInfo.InvariantCulture);
+        if (type == typeof(Vector2)) return new Vector2(Parse(s), Parse(args[at++]));
+        if (type == typeof(Vector3)) return new Vector3(Parse(s), Parse(args[at++]), Parse(args[at++]));
         if (typeof(Texture).IsAssignableFrom(type)) return Activator.CreateInstance(type);
         if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
         {

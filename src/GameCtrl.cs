@@ -51,4 +51,42 @@ public class GameCtrl : MonoBehaviour
         GameSceneCtrl.SetCurrentScene(scene, state);
         Application.LoadLevel(scene.ToString());
     }
+
+    // 快速射击：付了押注，第一回合开始决斗
+    public void AcceptDrawGame()
+    {
+        UI_QuickDraw_Creator uiQuickDraw = UI_Manage.GetInstance().uiQuickDrawCreator;
+        QuickDrawCtrl.betNumber = uiQuickDraw.GetBetNumber();
+        QuickDrawCtrl.currentRound = 1;
+        QuickDrawCtrl.winNumber = 0;
+        // 金币条只在投注界面显示
+        UI_Manage.GetInstance().uiCommon.Hide(UICommonType.Coin_Gem);
+        uiQuickDraw.SetCurrentWindow(QuickDrawWindows.Shooting, UI_QuickDraw.instance.uiPara.whichCallMe);
+        uiQuickDraw.ShowShootingRound();
+        AudioController.GetInstance().PlaySound(AudioName.game_draw_bgm, 1.0f);
+    }
+
+    // 决斗中放弃：直接结算
+    public void QdShootingGiveUp()
+    {
+        UI_QuickDraw_Creator uiQuickDraw = UI_Manage.GetInstance().uiQuickDrawCreator;
+        uiQuickDraw.SetMyJoystickEnable(false);
+        uiQuickDraw.SetCurrentWindow(QuickDrawWindows.GameOver, UI_QuickDraw.instance.uiPara.whichCallMe);
+    }
+
+    // 结算后再来一局：回到投注界面
+    public void QdGameOverRetry()
+    {
+        UI_Manage.GetInstance().uiQuickDrawCreator.SetCurrentWindow(QuickDrawWindows.Ready2Enter, UI_QuickDraw.instance.uiPara.whichCallMe);
+    }
+
+    // 离开快速射击：关掉它的界面，HUD 回来
+    public void QdGameOverLeave()
+    {
+        UI_Manage.GetInstance().uiQuickDrawCreator.SetMyJoystickEnable(false);
+        UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_QuickDraw_Hide, null);
+        AudioController.GetInstance().ClearMusic(AudioName.game_draw_bgm);
+        UI_Manage.GetInstance().uiPlayingUICreator.ShowUICommon();
+        UI_Manage.GetInstance().uiPlayingUICreator.EnableButtons();
+    }
 }

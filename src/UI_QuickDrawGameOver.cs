@@ -190,9 +190,8 @@ public class UI_QuickDrawGameOver : MonoBehaviour
 	private void UpdateState ()
 	{
 
-        // The credit currency comes from the bet type returned by uiHorseRideCreator, while the
-        // icons below use this game's own bet type.
-        switch (UI_Manage.GetInstance().uiHorseRideCreator.GetBetType())
+        // The winnings are credited in this game's own bet type, the one the icons below show.
+        switch (uiQuickDraw.GetBetType())
         {
             case PriceType.Gold: //! 占卜师加金币
                 if (GameCtrl.GetInstance() != null)

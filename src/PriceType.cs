@@ -1,0 +1,7 @@
+// 价格的币种
+public enum PriceType
+{
+    Gem,
+    Gold,
+    Null,
+}
