@@ -13,4 +13,15 @@ public static class InputPool
     public static bool isTouchRockEnd;
     public static Vector2 RockPreTouchingPos;
     public static Vector2 RockTouchingPos;
+
+    public static void Reset()
+    {
+        HasTouchedScreen = false;
+        buttonShootClicked = false;
+        IsTouchRockBegin = false;
+        IsTouchingRock = false;
+        isTouchRockEnd = false;
+        RockPreTouchingPos = Vector2.zero;
+        RockTouchingPos = Vector2.zero;
+    }
 }
