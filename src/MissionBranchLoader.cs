@@ -62,4 +62,15 @@ public static class MissionBranchLoader
     {
         oriDatas = null;
     }
+
+    // 支线任务 i 在主线任务 i 完成后解锁
+    public static bool IfMissionUnlock(int id)
+    {
+        return MissionMainLoader.GetMissionMainRealData(id).hasFinished;
+    }
+
+    public static bool IfMissionFinished(int id)
+    {
+        return GetMissionBranchRealData(id).hasFinished;
+    }
 }

@@ -212,4 +212,11 @@ public class MissionCtrl : MonoBehaviour
         m_dMissionSpecialData = new MissionSpecialData();
         m_dMissionData = new MissionData();
     }
+
+    public static void Reset()
+    {
+        ShouldNavMission = false;
+        NavMissionType = MissionUnlockType.Main;
+        NavMissionID = 0;
+    }
 }

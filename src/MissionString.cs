@@ -53,4 +53,11 @@ public static class MissionString
         "Play 3 hands",
         "",
     };
+
+    // 每日任务，按 ID（Data/DailyMission）
+    public static string[] DailyMissionTitle = {
+        "Play a quick-draw duel",
+        "Take a turn at the shooting practice",
+        "Play 3 hands of blackjack",
+    };
 }

@@ -110,6 +110,9 @@ public class UI_Manage : MonoBehaviour
             case UI_Manage_Message.UMM_TwentyOne_Hide:
                 uiTwentyOneCreator.Hide(param);
                 break;
+            case UI_Manage_Message.UMM_ReplayMission_Hide:
+                uiReplayMissionCreator.Hide(param);
+                break;
             default:
                 // 成就、角色、商店等窗口不在这部分代码里
                 Debug.Log("UI_Manage: " + message + " (" + param + "): that window is not in this code");

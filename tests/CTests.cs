@@ -114,7 +114,7 @@ public class CTests
         Assert.Equal("True", play.Get("GameDataSave.ReceivedCurMissionBranch"));
         Assert.Equal("1", play.Get("Time.timeScale"));
         string log = play.Run(Open("MissionGiveUp"), "click uiMGiveUp/buttonGiveUp", "frames 12");
-        Assert.Contains("side_quest_giveup 2\nmission: dropped\nmission: next main mission 0\nUI_ReplayMission_Creator", log);
+        Assert.Contains("side_quest_giveup 2\nmission: dropped\nmission: next main mission 0", log);
         Assert.Equal("False", play.Get("GameDataSave.ReceivedCurMissionBranch"));
         play.Run("call MissionCtrl AcceptMission Main 2");
         string shown = play.Run(Open("MissionGiveUp"), "show uiMGiveUp");

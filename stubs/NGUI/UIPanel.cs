@@ -23,4 +23,8 @@ public class UIPanel : MonoBehaviour
     }
 
     public Transform cachedTransform { get { return transform; } }
+
+    /// <summary>The size of the clip region (the view), as the inspector sets it.</summary>
+    public float width = 100f;
+    public float height = 100f;
 }

@@ -5,6 +5,8 @@ public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
     public int depth;
+    public int width = 100;
+    public int height = 100;
 
     public float alpha
     {
