@@ -1,4 +1,5 @@
-// Stand-in for NGUI's UIScrollView: the direction its panel scrolls in; disabling it stops the scroll.
+// Stand-in for NGUI's UIScrollView: the direction its panel scrolls in (disabling it stops the scroll), the drag
+// settings callers keep, whether the content outgrows the view, and the scroll back to the start.
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
