@@ -51,4 +51,64 @@ public class GameCtrl : MonoBehaviour
         GameSceneCtrl.SetCurrentScene(scene, state);
         Application.LoadLevel(scene.ToString());
     }
+
+    // ---- 射击练习 ----
+
+    // 押注已付：第一轮开始，金币条换成转视角的控件
+    public void AcceptShootGame()
+    {
+        UI_ShootPractice_Creator creator = UI_Manage.GetInstance().uiShootPracticeCreator;
+        ShootPracticeCtrl.StartGame(creator.GetBetNumber());
+        UI_Manage.GetInstance().uiCommon.Hide(UICommonType.Coin_Gem);
+        creator.SetCurrentWindow(ShootPracticeWindows.Shooting, UIWindows.ShootPracticeUI);
+        StartCoroutine(SpRoundStart());
+    }
+
+    // 一轮开始：显示第几轮和分数，倒计时从头走
+    System.Collections.IEnumerator SpRoundStart()
+    {
+        UI_ShootPractice_Creator creator = UI_Manage.GetInstance().uiShootPracticeCreator;
+        creator.UpdateScore();
+        creator.ShowShootingRound();
+        // 射击界面刚打开时还没跑 Start（计时器在那里建），等一帧
+        yield return null;
+        creator.ResetRoundTimeLeft(ShootPracticeCtrl.RoundTime);
+        creator.SetRoundEnable(true);
+    }
+
+    // 射击界面倒计时到 0：分数够了进下一轮，不够就结算
+    public void SetRoundTimeOver(bool timeOver)
+    {
+        if (!timeOver)
+        {
+            return;
+        }
+        if (ShootPracticeCtrl.IsRoundPassed())
+        {
+            UI_Manage.GetInstance().uiShootPracticeCreator.SetRoundEnable(false);
+            ShootPracticeCtrl.NextRound();
+            StartCoroutine(SpRoundStart());
+        }
+        else
+        {
+            SpShootingGiveUp();
+        }
+    }
+
+    // 射击中放弃（或这一轮没过）：停下倒计时，收起转视角的控件，结算
+    public void SpShootingGiveUp()
+    {
+        UI_ShootPractice_Creator creator = UI_Manage.GetInstance().uiShootPracticeCreator;
+        creator.SetRoundEnable(false);
+        UI_Manage.GetInstance().uiCommon.Hide(UICommonType.UICamerRotate);
+        creator.SetCurrentWindow(ShootPracticeWindows.GameOver, UIWindows.ShootPracticeUI);
+    }
+
+    // 离开射击练习：关掉它的界面，HUD 的金币条和按钮回来
+    public void SpGameOverLeave()
+    {
+        UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_ShootPractice_Hide);
+        UI_Manage.GetInstance().uiPlayingUICreator.ShowUICommon();
+        UI_Manage.GetInstance().uiPlayingUICreator.EnableButtons();
+    }
 }

@@ -46,6 +46,7 @@ public class UI_Manage : MonoBehaviour
     public UI_Warnning_Creator uiWarnningCreator;
     public UI_Rate_Creator uiRateCreator;
     public UI_PlayingUI_Creator uiPlayingUICreator;
+    public UI_ShootPractice_Creator uiShootPracticeCreator;
 
     // 返回键监听的栈，只有栈顶收到返回键
     private List<InputEscapeLisener> escapeLiseners = new List<InputEscapeLisener>();
@@ -102,6 +103,9 @@ public class UI_Manage : MonoBehaviour
                 break;
             case UI_Manage_Message.UMM_Warnning_Hide:
                 uiWarnningCreator.Hide(param);
+                break;
+            case UI_Manage_Message.UMM_ShootPractice_Hide:
+                uiShootPracticeCreator.Hide(param);
                 break;
             default:
                 // 成就、角色、商店等窗口不在这部分代码里

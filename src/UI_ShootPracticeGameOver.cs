@@ -191,7 +191,7 @@ public class UI_ShootPracticeGameOver : MonoBehaviour
     void UpdateState()
     {
         // Only gold gets the GetMoreGold bonus. Gem winnings are paid as they are.
-        PriceType betType = UI_Manage.GetInstance().uiHorseRideCreator.GetBetType();
+        PriceType betType = uiShootPractice.GetBetType();
         switch (betType)
         {
             case PriceType.Gold:

@@ -1,0 +1,5 @@
+// 商店的分页
+public enum ShopWindow
+{
+    Weapon,
+}
