@@ -100,6 +100,8 @@ public class GameCtrl : MonoBehaviour
     {
         UI_ShootPractice_Creator creator = UI_Manage.GetInstance().uiShootPracticeCreator;
         creator.SetRoundEnable(false);
+        // 放弃框答“是”后不会自己关上：这里关掉，它压的返回键监听也弹出，不然下个窗口收不到返回键
+        UI_ShootPractice.instance.uiSpShooting.uiGiveUp.Hide(true);
         UI_Manage.GetInstance().uiCommon.Hide(UICommonType.UICamerRotate);
         creator.SetCurrentWindow(ShootPracticeWindows.GameOver, UIWindows.ShootPracticeUI);
     }

@@ -147,6 +147,8 @@ public class ShootPracticeTests
         play.Run("click buttonRetry", "frames 12");
         Assert.Contains("lBetNum \"50\"", play.Run("show uiSpReady"));
         Assert.Contains("coinGem", play.Run("show uiCommon"));
+        Assert.Contains("ui_button_close", play.Run("key Escape", "frames 12"));
+        play.Run(Open);
         play.Run("click buttonAccept", "click uiSpShooting/buttonBack", "click buttonYes", "click buttonLeave", "frames 12");
         Assert.DoesNotContain("uiSp", play.Run("show UI_ShootPractice"));
         Assert.Equal("1", play.Get("Time.timeScale"));
