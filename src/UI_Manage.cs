@@ -51,6 +51,7 @@ public class UI_Manage : MonoBehaviour
     public UI_ReplayMission_Creator uiReplayMissionCreator;
     public UI_TwentyOne_Creator uiTwentyOneCreator;
     public UI_QuickDraw_Creator uiQuickDrawCreator;
+    public UI_ShootPractice_Creator uiShootPracticeCreator;
 
     // 返回键监听的栈，只有栈顶收到返回键
     private List<InputEscapeLisener> escapeLiseners = new List<InputEscapeLisener>();
@@ -116,6 +117,9 @@ public class UI_Manage : MonoBehaviour
                 break;
             case UI_Manage_Message.UMM_ReplayMission_Hide:
                 uiReplayMissionCreator.Hide(param);
+                break;
+            case UI_Manage_Message.UMM_ShootPractice_Hide:
+                uiShootPracticeCreator.Hide(param);
                 break;
             default:
                 // 成就、角色、商店等窗口不在这部分代码里
