@@ -5,11 +5,8 @@ public class MissionBranchOriData : MissionOriData
 }
 
 // 支线任务的完成情况
-public class MissionBranchRealData
+public class MissionBranchRealData : MissionRealData
 {
-    public bool hasFinished;
-    public bool hasFinishedSpecial1;
-    public bool hasFinishedSpecial2;
 }
 
 /// <summary>
@@ -17,50 +14,35 @@ public class MissionBranchRealData
 /// </summary>
 public static class MissionBranchLoader
 {
-    private static Dictionary<int, MissionBranchOriData> oriDatas;
-    private static List<int> kindIDs;
-    private static Dictionary<int, MissionBranchRealData> realDatas;
+    private static MissionTable<MissionBranchOriData, MissionBranchRealData> table;
 
-    private static void Load()
+    private static MissionTable<MissionBranchOriData, MissionBranchRealData> Load()
     {
-        if (oriDatas != null)
+        if (table == null)
         {
-            return;
+            table = new MissionTable<MissionBranchOriData, MissionBranchRealData>("Data/MissionBranch");
         }
-        oriDatas = new Dictionary<int, MissionBranchOriData>();
-        kindIDs = new List<int>();
-        realDatas = new Dictionary<int, MissionBranchRealData>();
-        foreach (string[] row in CsvTable.Read("Data/MissionBranch"))
-        {
-            MissionBranchOriData data = new MissionBranchOriData();
-            data.Read(row);
-            oriDatas[data.ID] = data;
-            kindIDs.Add(data.ID);
-            realDatas[data.ID] = new MissionBranchRealData();
-        }
+        return table;
     }
 
     public static List<int> GetMissionBranchKindIDs()
     {
-        Load();
-        return kindIDs;
+        return Load().kindIDs;
     }
 
     public static MissionBranchOriData GetMissionBranchOriData(int id)
     {
-        Load();
-        return oriDatas[id];
+        return Load().oriDatas[id];
     }
 
     public static MissionBranchRealData GetMissionBranchRealData(int id)
     {
-        Load();
-        return realDatas[id];
+        return Load().realDatas[id];
     }
 
     public static void Reset()
     {
-        oriDatas = null;
+        table = null;
     }
 
     // 支线任务 i 在主线任务 i 完成后解锁

@@ -5,11 +5,8 @@ public class MissionMainOriData : MissionOriData
 }
 
 // 主线任务的完成情况
-public class MissionMainRealData
+public class MissionMainRealData : MissionRealData
 {
-    public bool hasFinished;
-    public bool hasFinishedSpecial1;
-    public bool hasFinishedSpecial2;
 }
 
 /// <summary>
@@ -17,49 +14,34 @@ public class MissionMainRealData
 /// </summary>
 public static class MissionMainLoader
 {
-    private static Dictionary<int, MissionMainOriData> oriDatas;
-    private static List<int> kindIDs;
-    private static Dictionary<int, MissionMainRealData> realDatas;
+    private static MissionTable<MissionMainOriData, MissionMainRealData> table;
 
-    private static void Load()
+    private static MissionTable<MissionMainOriData, MissionMainRealData> Load()
     {
-        if (oriDatas != null)
+        if (table == null)
         {
-            return;
+            table = new MissionTable<MissionMainOriData, MissionMainRealData>("Data/MissionMain");
         }
-        oriDatas = new Dictionary<int, MissionMainOriData>();
-        kindIDs = new List<int>();
-        realDatas = new Dictionary<int, MissionMainRealData>();
-        foreach (string[] row in CsvTable.Read("Data/MissionMain"))
-        {
-            MissionMainOriData data = new MissionMainOriData();
-            data.Read(row);
-            oriDatas[data.ID] = data;
-            kindIDs.Add(data.ID);
-            realDatas[data.ID] = new MissionMainRealData();
-        }
+        return table;
     }
 
     public static List<int> GetMissionKindIDs()
     {
-        Load();
-        return kindIDs;
+        return Load().kindIDs;
     }
 
     public static MissionMainOriData GetMissionOriData(int id)
     {
-        Load();
-        return oriDatas[id];
+        return Load().oriDatas[id];
     }
 
     public static MissionMainRealData GetMissionMainRealData(int id)
     {
-        Load();
-        return realDatas[id];
+        return Load().realDatas[id];
     }
 
     public static void Reset()
     {
-        oriDatas = null;
+        table = null;
     }
 }

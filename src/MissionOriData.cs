@@ -64,3 +64,33 @@ public class MissionOriData
         special_02_para = n[18]; special_ID2 = n[19]; special_num2 = n[20];
     }
 }
+
+// 任务的完成情况
+public class MissionRealData
+{
+    public bool hasFinished;
+    public bool hasFinishedSpecial1;
+    public bool hasFinishedSpecial2;
+}
+
+/// <summary>
+/// 一张任务表（ID 从 0 起按顺序）和它的完成情况，完成情况在内存里。主线和支线各用一张。
+/// </summary>
+public class MissionTable<TOri, TReal> where TOri : MissionOriData, new() where TReal : MissionRealData, new()
+{
+    public Dictionary<int, TOri> oriDatas = new Dictionary<int, TOri>();
+    public List<int> kindIDs = new List<int>();
+    public Dictionary<int, TReal> realDatas = new Dictionary<int, TReal>();
+
+    public MissionTable(string path)
+    {
+        foreach (string[] row in CsvTable.Read(path))
+        {
+            TOri data = new TOri();
+            data.Read(row);
+            oriDatas[data.ID] = data;
+            kindIDs.Add(data.ID);
+            realDatas[data.ID] = new TReal();
+        }
+    }
+}
