@@ -142,21 +142,20 @@ public class Host
         return Scene.Objects.Select(g => g.GetComponent(type)).FirstOrDefault(c => c != null);
     }
 
-    /// <summary>VIP points and the VIP gift come only from purchases, which the billing stand-in never makes.</summary>
-    static readonly string[] Guarded = { "VipDailyBonusLoader", "UI_Shop_VipGet", "UI_VipWindow.CanRewardGift", "UI_VipWindow.SetCanRewardGift" };
+    /// <summary>VIP points, the VIP gift and the VIP bonuses come only from purchases, which the billing
+    /// stand-in never makes: call and set refuse these types (the window opens through its creator).</summary>
+    static readonly string[] Guarded = { "VipDailyBonusLoader", "UI_Shop_VipGet", "UI_VipWindow", "PropertyAdd" };
 
-    static bool Refused(string name)
+    static void Guard(Type type)
     {
-        if (!Guarded.Any(g => name == g || name.StartsWith(g + "."))) return false;
-        Say("refused: VIP points and gifts come only from purchases");
-        return true;
+        if (Guarded.Contains(type.Name)) throw new Exception("refused: VIP points, gifts and bonuses come only from purchases");
     }
 
     void Call(string[] w)
     {
-        if (Refused(w[1] + "." + w[2])) return;
         Type type = Builder.FindType(w[1]);
         if (type == null) throw new Exception("no type " + w[1]);
+        Guard(type);
         Component target = First(type);
         List<string> args = w.Skip(3).ToList();
         BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | (target != null ? BindingFlags.Instance : 0);
@@ -288,11 +287,13 @@ public class Host
         bool first = true;
         for (int i = 1; i < parts.Length; i++)
         {
+            if (value != null) Guard(type);
             BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance | BindingFlags.FlattenHierarchy;
             FieldInfo f = type.GetField(parts[i], flags);
             PropertyInfo p = f == null ? type.GetProperty(parts[i], flags) : null;
             if (f == null && p == null) throw new Exception("no member " + parts[i] + " in " + type.Name);
             bool isStatic = f != null ? f.IsStatic : (p.GetGetMethod(true) ?? p.GetSetMethod(true)).IsStatic;
+            if (!isStatic && target == null && !first) return null;
             if (first && !isStatic)
             {
                 target = First(type);
@@ -316,7 +317,6 @@ public class Host
 
     static void Set(string name, string value)
     {
-        if (Refused(name)) return;
         Say(Show(Member(name, value)));
     }
 }

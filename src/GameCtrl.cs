@@ -77,12 +77,21 @@ public class GameCtrl : MonoBehaviour
         TwentyOneGameOverLeave();
     }
 
-    // 离开 21 点：关掉它的界面，HUD 的金币条和按钮回来
+    // 离开 21 点：关掉它的界面，是 HUD 打开的就把 HUD 的金币条和按钮还回去
     public void TwentyOneGameOverLeave()
     {
         UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_TwentyOne_Hide);
-        UI_Manage.GetInstance().uiPlayingUICreator.ShowUICommon();
-        UI_Manage.GetInstance().uiPlayingUICreator.EnableButtons();
+        RecoverPlayingUI(UI_TwentyOne.instance.uiPara.whichCallMe);
+    }
+
+    // 小游戏是 HUD 打开的，离开时 HUD 的金币条和按钮回来
+    private void RecoverPlayingUI(UIWindows whichCallMe)
+    {
+        if (whichCallMe == UIWindows.PlayingUI)
+        {
+            UI_Manage.GetInstance().uiPlayingUICreator.ShowUICommon();
+            UI_Manage.GetInstance().uiPlayingUICreator.EnableButtons();
+        }
     }
 
     // 快速射击：付了押注，第一回合开始决斗
@@ -104,6 +113,8 @@ public class GameCtrl : MonoBehaviour
     {
         UI_QuickDraw_Creator uiQuickDraw = UI_Manage.GetInstance().uiQuickDrawCreator;
         uiQuickDraw.SetMyJoystickEnable(false);
+        // 放弃框答“是”后不会自己关上：这里关掉，它压的返回键监听也弹出
+        UI_QuickDraw.instance.uiQdShooting.uiGiveUp.Hide(true);
         uiQuickDraw.SetCurrentWindow(QuickDrawWindows.GameOver, UI_QuickDraw.instance.uiPara.whichCallMe);
     }
 
@@ -119,8 +130,7 @@ public class GameCtrl : MonoBehaviour
         UI_Manage.GetInstance().uiQuickDrawCreator.SetMyJoystickEnable(false);
         UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_QuickDraw_Hide, null);
         AudioController.GetInstance().ClearMusic(AudioName.game_draw_bgm);
-        UI_Manage.GetInstance().uiPlayingUICreator.ShowUICommon();
-        UI_Manage.GetInstance().uiPlayingUICreator.EnableButtons();
+        RecoverPlayingUI(UI_QuickDraw.instance.uiPara.whichCallMe);
     }
 
     // ---- 射击练习 ----
@@ -131,7 +141,7 @@ public class GameCtrl : MonoBehaviour
         UI_ShootPractice_Creator creator = UI_Manage.GetInstance().uiShootPracticeCreator;
         ShootPracticeCtrl.StartGame(creator.GetBetNumber());
         UI_Manage.GetInstance().uiCommon.Hide(UICommonType.Coin_Gem);
-        creator.SetCurrentWindow(ShootPracticeWindows.Shooting, UIWindows.ShootPracticeUI);
+        creator.SetCurrentWindow(ShootPracticeWindows.Shooting, UI_ShootPractice.instance.uiPara.whichCallMe);
         StartCoroutine(SpRoundStart());
     }
 
@@ -174,14 +184,13 @@ public class GameCtrl : MonoBehaviour
         // 放弃框答“是”后不会自己关上：这里关掉，它压的返回键监听也弹出，不然下个窗口收不到返回键
         UI_ShootPractice.instance.uiSpShooting.uiGiveUp.Hide(true);
         UI_Manage.GetInstance().uiCommon.Hide(UICommonType.UICamerRotate);
-        creator.SetCurrentWindow(ShootPracticeWindows.GameOver, UIWindows.ShootPracticeUI);
+        creator.SetCurrentWindow(ShootPracticeWindows.GameOver, UI_ShootPractice.instance.uiPara.whichCallMe);
     }
 
     // 离开射击练习：关掉它的界面，HUD 的金币条和按钮回来
     public void SpGameOverLeave()
     {
         UI_Manage.GetInstance().HandleMessage(UI_Manage_Message.UMM_ShootPractice_Hide);
-        UI_Manage.GetInstance().uiPlayingUICreator.ShowUICommon();
-        UI_Manage.GetInstance().uiPlayingUICreator.EnableButtons();
+        RecoverPlayingUI(UI_ShootPractice.instance.uiPara.whichCallMe);
     }
 }

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -113,17 +112,11 @@ public class MyCtrlPlayer : BaseGameEntity
         }
     }
 
-    // 一手结束：结算，亮出最后的点数，过一会儿出结算界面（离开牌桌时界面关掉，这就不再发生）
+    // 一手结束：结算，亮出最后的点数，出结算界面
     private void TwentyOneHandOver()
     {
         TwentyOneCtrl.Settle();
         TwentyOneUI().UpdateScore(true);
-        MonoInstance<UI_TwentyOne>.instance.StartCoroutine(ShowTwentyOneGameOver());
-    }
-
-    private IEnumerator ShowTwentyOneGameOver()
-    {
-        yield return new WaitForSeconds(1.5f);
         TwentyOneUI().SetWindowState(TwentyOneWindowState.ShowGameOver);
     }
 }

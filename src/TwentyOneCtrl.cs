@@ -188,7 +188,7 @@ public static class TwentyOneCtrl
     }
 
     /// <summary>
-    /// normal counts every ace as 1, ace counts one ace as 11; true when an ace is held.
+    /// normal counts every ace as 1, ace counts one ace as 11; true when an ace is held and counts 11 without a bust.
     /// </summary>
     public static bool GetPlayerPokerPoints(ref int normal, ref int ace)
     {
@@ -212,8 +212,10 @@ public static class TwentyOneCtrl
             normal += Mathf.Min(cards[i], 10);
             hasAce |= cards[i] == 1;
         }
-        ace = hasAce ? normal + 10 : normal;
-        return hasAce;
+        // A 当 11 不爆时才有两种算法
+        bool soft = hasAce && normal + 10 <= 21;
+        ace = soft ? normal + 10 : normal;
+        return soft;
     }
 
     private static int BestPoints(List<int> cards)

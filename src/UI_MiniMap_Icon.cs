@@ -55,7 +55,8 @@ public class UI_MiniMap_Icon : MonoBehaviour
         followTarget = param.target;
         ID = param.ID;
         Follow();
-        SetActive(true);
+        // 未完成新手教学时主线提示不显示
+        SetActive(hintsType != MiniMapHintsType.MissionMainPos || GameDataSave.HasPlayedTutorial);
     }
 
     public void Hide()

@@ -45,7 +45,7 @@ public class CTests
         Play play = new Play();
         play.Run("scene game", "call MissionCtrl AcceptMission Branch 1",
             "set MissionCtrl.m_dMissionSpecialData.winGoldNumber 600",
-            "set GameCtrl.m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd.GetMoreGold 0.5");
+            "bonus GetMoreGold 0.5");
         string shown = play.Run(Open("MissionSuccess"), "show uiMSuccess");
         Assert.Contains("lMissionName \"Blackjack Night\"", shown);
         Assert.Contains("labelRewardNum \"x600\"", shown);
@@ -206,7 +206,7 @@ public class CTests
     {
         Play play = new Play();
         play.Run("scene game", "call MissionCtrl AcceptMission Main 2",
-            "set GameCtrl.m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd.FreeContinueTimes 2", Open("MissionFailed_RetryContinue"));
+            "bonus FreeContinueTimes 2", Open("MissionFailed_RetryContinue"));
         Assert.Contains("lFreeTimes \"x2\"", play.Run("show objectRetryContinue"));
         play.Run("click buttonContinue", "frames 12", Open("MissionFailed_RetryContinue"));
         Assert.Contains("lFreeTimes \"x1\"", play.Run("show objectRetryContinue"));

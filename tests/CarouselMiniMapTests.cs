@@ -208,6 +208,8 @@ public class CarouselMiniMapTests
         string shown = play.Run("show UI_MiniMap_IconCtrl");
         Assert.DoesNotContain("MissionMainPosHints", shown);
         Assert.Contains("RideHorseHints(Clone)", shown);
+        play.Run(Hint("MissionMainPos", "GameCtrl", 3));
+        Assert.DoesNotContain("MissionMainPosHints", play.Run("show UI_MiniMap_IconCtrl"));
         play.Run("set GameDataSave.HasPlayedTutorial true", "call UI_MiniMap_IconCtrl Show MiniMapUIParam map GameCtrl true");
         Assert.Contains("MissionMainPosHints(Clone)", play.Run("show UI_MiniMap_IconCtrl"));
     }

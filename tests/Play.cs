@@ -13,9 +13,23 @@ public class Play
     {
         StringWriter output = new StringWriter();
         Debug.output = output;
-        try { Host.RunFile(commands); }
+        try
+        {
+            foreach (string command in commands)
+            {
+                if (command.StartsWith("bonus ")) Bonus(command.Split(' ')[1], float.Parse(command.Split(' ')[2], System.Globalization.CultureInfo.InvariantCulture));
+                else Host.Run(command);
+            }
+        }
         finally { Debug.output = System.Console.Out; }
         return output.ToString().Replace("\r", "");
+    }
+
+    /// <summary>Test-only: a VIP bonus the player would have bought ("bonus GetMoreGold 0.5"); the host refuses it.</summary>
+    static void Bonus(string field, float value)
+    {
+        PropertyAdd bonus = GameCtrl.GetInstance().m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd;
+        typeof(PropertyAdd).GetField(field).SetValue(bonus, value);
     }
 
     /// <summary>The value of a TYPE.MEMBER as the host's get prints it.</summary>

@@ -124,7 +124,7 @@ public class QuickDrawTests
     public void ResultsPayTheWinningsWithTheBonusAndCount()
     {
         Play play = Duel("set QuickDrawCtrl.currentRound 6", "set QuickDrawCtrl.winNumber 200",
-            "set GameCtrl.m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd.GetMoreGold 0.25");
+            "bonus GetMoreGold 0.25");
         string log = play.Run("call UI_QuickDraw_Creator SetCurrentWindow GameOver PlayingUI");
         Assert.Contains("audio: win", log);
         Assert.Equal("1150", play.Get("GameDataSave.Gold"));
@@ -156,7 +156,7 @@ public class QuickDrawTests
         play.Run("scene game", "set GameDataSave.Gem 200", Open, "set UI_QuickDrawEnter.priceType Gem",
             "call UI_QuickDraw_Creator SetCurrentWindow Ready2Enter PlayingUI", "frames 12", "click uiQdReady/buttonAccept");
         Assert.Equal("100", play.Get("GameDataSave.Gem"));
-        play.Run("set QuickDrawCtrl.winNumber 300", "set GameCtrl.m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd.GetMoreGold 0.5",
+        play.Run("set QuickDrawCtrl.winNumber 300", "bonus GetMoreGold 0.5",
             "call UI_QuickDraw_Creator SetCurrentWindow GameOver PlayingUI");
         Assert.Equal("400", play.Get("GameDataSave.Gem"));
         Assert.Equal("1000", play.Get("GameDataSave.Gold"));
@@ -166,15 +166,20 @@ public class QuickDrawTests
     [Fact]
     public void RetryGoesBackToTheBetAndLeaveGivesTheHudBack()
     {
-        Play play = Duel("call UI_QuickDraw_Creator SetCurrentWindow GameOver PlayingUI", "click uiQdGameOver/buttonRetry", "frames 12");
+        Play play = Duel("click uiQdShooting/buttonBack", "frames 12", "click uiGiveUp/buttonYes", "click uiQdGameOver/buttonRetry", "frames 12");
         string bet = play.Run("show UI_QuickDraw", "show uiBackMoneyBlood");
         Assert.Contains("uiQdReady", bet);
         Assert.Contains("coinGem", bet);
+        Assert.Contains("ui_button_close", play.Run("key Escape", "frames 12"));
+        play.Run("call UI_QuickDraw_Creator Show UIQrPara Ready2Enter PlayingUI", "frames 12");
         play.Run("click uiQdReady/buttonAccept", "call UI_QuickDraw_Creator SetMyJoystickEnable true",
             "call UI_QuickDraw_Creator SetCurrentWindow GameOver PlayingUI", "click uiQdGameOver/buttonLeave", "frames 12");
         Assert.Equal("> show UI_QuickDraw\nUI_QuickDraw\n", play.Run("show UI_QuickDraw"));
         Assert.Equal("> show uiJoystick\n", play.Run("show uiJoystick"));
         Assert.Contains("UMM_Store_Show (GoldAdd)", play.Run("click buttonGoldAdd"));
         Assert.Equal("1", play.Get("Time.timeScale"));
+        play.Run("call UI_PlayingUI_Creator DisableButtons", "call UI_QuickDraw_Creator Show UIQrPara Ready2Enter Pause", "frames 12",
+            "click uiQdReady/buttonAccept", "call UI_QuickDraw_Creator SetCurrentWindow GameOver Pause", "click uiQdGameOver/buttonLeave");
+        Assert.Contains("buttonPause (off)", play.Run("show uiPlayingUI"));
     }
 }

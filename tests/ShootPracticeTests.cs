@@ -64,13 +64,14 @@ public class ShootPracticeTests
         play.Run("set ShootPracticeCtrl.AddScore 30", "set ShootPracticeCtrl.CurScore 30", "set ShootPracticeCtrl.comboNum 3",
             "call UI_ShootPractice_Creator ShowHeadshot", "call UI_ShootPractice_Creator ShowCombos",
             "call UI_ShootPractice_Creator ShowScoreAdd", "call UI_ShootPractice_Creator UpdateScore",
-            "call UI_ShootPractice_Creator ResetRoundTimeLeft 5", "frames 100");
+            "call UI_ShootPractice_Creator ResetRoundTimeLeft 5");
         string shown = play.Run("show UI_ShootPractice");
         Assert.Contains("lTimeLeft \"5\"", shown);
         Assert.Contains("lCurScore \"30\"", shown);
         Assert.Contains("\"Headshot\"", shown);
         Assert.Contains("\"Combo x 3\"", shown);
         Assert.Contains("\"+30\"", shown);
+        Assert.DoesNotContain("\"Headshot\"", play.Run("frames 100", "show UI_ShootPractice"));
         play.Run("call UI_ShootPractice_Creator SetRoundEnable true", "frames 25");
         Assert.Contains("lTimeLeft \"3\"", play.Run("show lTimeLeft"));
     }
@@ -118,7 +119,7 @@ public class ShootPracticeTests
     [Fact]
     public void ResultsPayTheWinningsWithTheGoldBonusAndCountTheGame()
     {
-        Play play = Playing("set GameCtrl.m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd.GetMoreGold 0.15",
+        Play play = Playing("bonus GetMoreGold 0.15",
             "set ShootPracticeCtrl.currentRound 11", "set ShootPracticeCtrl.winNumber 50", "set ShootPracticeCtrl.CurScore 70",
             "set ShootPracticeCtrl.maxComboNum 4", "click uiSpShooting/buttonBack", "click buttonYes");
         Assert.Equal("1007", play.Get("GameDataSave.Gold"));

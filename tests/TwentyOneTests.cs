@@ -67,10 +67,10 @@ public class TwentyOneTests
         Assert.Contains("lPlayerScore \"20\"", shown);
         Assert.Contains("buttonHit (on)", shown);
         Assert.DoesNotContain("buttonDouble", shown);
-        Assert.Contains("dealer gets A", play.Run("click uiHSD/buttonStand"));
-        shown = play.Run("show uiPlaying");
-        Assert.Contains("lDealerScore \"17\"", shown);
-        Assert.DoesNotContain("uiHSD", shown);
+        string log = play.Run("click uiHSD/buttonStand");
+        Assert.Contains("dealer gets A", log);
+        Assert.Contains("player 20, dealer 17", log);
+        Assert.DoesNotContain("uiHSD", play.Run("show uiPlaying"));
 
         play = Table(6);   // player 6 10, next 5 makes 21: only stand is left
         play.Run("click uiBet/buttonBet", "click uiHSD/buttonHit");
@@ -137,11 +137,8 @@ public class TwentyOneTests
     {
         Play play = Table(5);   // player 5 A, then 10; dealer 2 5, draws 5 7
         Assert.Contains("\"6 / 16\"", play.Run("click uiBet/buttonBet", "show uiScore/lPlayerScore"));
-        Assert.Contains("\"16 / 26\"", play.Run("click uiHSD/buttonHit", "show uiScore/lPlayerScore"));
-        play.Run("click uiHSD/buttonStand");
-        string shown = play.Run("show uiScore");
-        Assert.Contains("lPlayerScore \"16\"", shown);
-        Assert.Contains("lDealerScore \"19\"", shown);
+        Assert.Contains("\"16\"", play.Run("click uiHSD/buttonHit", "show uiScore/lPlayerScore"));
+        Assert.Contains("player 16, dealer 19", play.Run("click uiHSD/buttonStand"));
     }
 
     [Theory]
@@ -175,8 +172,8 @@ public class TwentyOneTests
         Assert.DoesNotContain("uiHSD", shown);
         play.Run("key Escape", "frames 12");
         Assert.Equal("1", play.Get("Time.timeScale"));
-        play.Run("click uiInsurance/buttonYes");
-        Assert.Equal("850", play.Get("GameDataSave.Gold"));
+        Assert.Contains("DealerBlackJack_BuyedIns, pays 150", play.Run("click uiInsurance/buttonYes"));
+        Assert.Equal("1000", play.Get("GameDataSave.Gold"));
         play.Run("frames 80", "click uiCalculate/buttonRetry", "set Random.seed 16");
         play.Run("click uiBet/buttonBet");
         Assert.DoesNotContain("uiInsuranceHints", play.Run("show uiPlaying"));
@@ -192,7 +189,7 @@ public class TwentyOneTests
         string log = play.Run("set GameDataSave.Gold 900", "click uiHSD/buttonDouble");
         Assert.Contains("player gets 5", log);
         Assert.Contains("PlayerWin, pays 400", log);
-        Assert.Equal("800", play.Get("GameDataSave.Gold"));
+        Assert.Equal("1200", play.Get("GameDataSave.Gold"));
         Assert.DoesNotContain("uiHSD", play.Run("show uiPlaying"));
         play.Run("frames 80");
         Assert.Equal("1200", play.Get("GameDataSave.Gold"));

@@ -16,6 +16,8 @@ public class VipTests
     {
         Play play = new Play();
         Assert.Contains("refused", play.Run("set VipDailyBonusLoader.vipPoints 6000"));
+        Assert.Contains("refused", play.Run("scene game", "call UI_Shop_VipGet Show 5"));
+        Assert.Contains("refused", play.Run("set GameCtrl.m_pCtrlPlayer.m_dMyCtrlPlayerData.m_dPropertyAdd.GetMoreGold 1"));
         string shown = play.Run("scene game", "call UI_VipWindow_Creator Show", "frames 12", "show UI_VipWindow");
         Assert.Contains("lCurLevel \"0\"", shown);
         Assert.Contains("lCurLevelDescribe \"No VIP privileges yet\"", shown);
