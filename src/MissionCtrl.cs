@@ -205,6 +205,7 @@ public class MissionCtrl : MonoBehaviour
                 GameDataSave.AddGem(num);
                 break;
         }
+        UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateMoney();
     }
 
     private void ClearRunData()

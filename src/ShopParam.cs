@@ -16,4 +16,10 @@ public struct ShopParam
         whichCall = which;
         extraParam = _extraParam;
     }
+
+    // 商店不在这部分代码里，UI_Manage 只把请求写进日志
+    public override string ToString()
+    {
+        return "ShopParam " + window + " " + whichCall;
+    }
 }

@@ -56,6 +56,7 @@ public class CTests
         Assert.DoesNotContain("objectOkReplay", shown);
         Assert.Equal("1600", play.Get("GameDataSave.Gold"));
         Assert.Equal("23", play.Get("GameDataSave.Gem"));
+        Assert.Contains("lGold \"1600\"", play.Run("show uiBackMoneyBlood"));
         Assert.Equal("False", play.Get("GameDataSave.ReceivedCurMissionBranch"));
         Assert.True(MissionBranchLoader.GetMissionBranchRealData(1).hasFinished);
         Assert.True(MissionBranchLoader.GetMissionBranchRealData(1).hasFinishedSpecial1);
@@ -99,7 +100,7 @@ public class CTests
         Assert.Contains("ShowUnityAds (watched)\nplayer: recovered", play.Run("click btUnityAds", "frames 12"));
         Assert.Equal("20", play.Get("GameDataSave.Gem"));
         play.Run(Open("MissionFailed_Retry"));
-        Assert.Contains("UMM_Shop_Show (ShopParam)", play.Run("click uiMFailed/buttonStore", "frames 12"));
+        Assert.Contains("UMM_Shop_Show (ShopParam Weapon MissionRelateUI_MissionFailed)", play.Run("click uiMFailed/buttonStore", "frames 12"));
         Assert.Equal("False", play.Get("UI_MissionFailed.gameObject.active"));
         Assert.Equal("1", play.Get("Time.timeScale"));
     }
