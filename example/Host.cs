@@ -68,7 +68,7 @@ public class Host
         catch (Exception e)
         {
             if (e is TargetInvocationException) e = e.InnerException;
-            Say("error: " + e.Message);
+            Say(e is Refusal ? e.Message : "error: " + e.Message);
         }
         for (int i = 0; i < frames; i++) Scene.Frame();
     }
@@ -148,7 +148,7 @@ public class Host
 
     static void Guard(Type type)
     {
-        if (Guarded.Contains(type.Name)) throw new Exception("refused: VIP points, gifts and bonuses come only from purchases");
+        if (Guarded.Contains(type.Name)) throw new Refusal();
     }
 
     void Call(string[] w)
@@ -319,4 +319,10 @@ public class Host
     {
         Say(Show(Member(name, value)));
     }
+}
+
+/// <summary>A command the host refuses: VIP points, gifts and bonuses come only from purchases.</summary>
+public class Refusal : Exception
+{
+    public Refusal() : base("refused: VIP points, gifts and bonuses come only from purchases") { }
 }

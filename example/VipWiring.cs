@@ -17,6 +17,8 @@ public static class VipWiring
             w.sProgress.transform.parent = w.objectProgress.transform;
             w.lProgress.transform.parent = w.objectProgress.transform;
             w.sBtGift.transform.parent = w.btGift.transform;
+            // the gift popup is saved hidden: only the window's gift button opens it
+            w.uiShopVipGet.gameObject.SetActiveRecursively(false);
         };
     }
 }

@@ -91,16 +91,6 @@ public class AudioController : MonoBehaviour
         }
     }
 
-    public bool IsMusicOn()
-    {
-        return musicOn;
-    }
-
-    public bool IsEffectOn()
-    {
-        return effectOn;
-    }
-
     public void TurnOnMusic()
     {
         SetMusic(true);

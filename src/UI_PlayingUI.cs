@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// 战斗中的 HUD：暂停和任务按钮。任务按钮在有事可做时一直缩放提示。
+/// 战斗中的 HUD：它的按钮和金币条。任务按钮在有事可做时一直缩放提示。
 /// </summary>
 public class UI_PlayingUI : MonoBehaviour, UIBase
 {
@@ -13,8 +13,6 @@ public class UI_PlayingUI : MonoBehaviour, UIBase
 
     void Start()
     {
-        UIEventListener.Get(buttonPause.gameObject).onClick = ButtonOnClicked;
-        UIEventListener.Get(buttonMission.gameObject).onClick = ButtonOnClicked;
         ShowUICommon();
     }
 
@@ -56,18 +54,6 @@ public class UI_PlayingUI : MonoBehaviour, UIBase
     {
         buttonPause.isEnabled = false;
         buttonMission.isEnabled = false;
-    }
-
-    private void ButtonOnClicked(GameObject button)
-    {
-        if (button == buttonPause.gameObject)
-        {
-            UI_Manage.GetInstance().uiPauseCreator.Show(UIWindows.PlayingUI);
-        }
-        else if (button == buttonMission.gameObject)
-        {
-            Debug.Log("UI_PlayingUI: mission list");
-        }
     }
 
     // 武器轮盘

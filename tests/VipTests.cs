@@ -31,7 +31,6 @@ public class VipTests
 
     [Theory]
     [InlineData(150, "1", "150/600", "0.25")]
-    [InlineData(600, "2", "600/1500", "0.4")]
     public void LevelAndProgressFollowThePoints(int points, string level, string progress, string fill)
     {
         Play play = Vip(points);

@@ -26,8 +26,6 @@ public static class AndroidUnityInteract
     static float fullScreenShownAt = -1000f;
     static bool featureViewShowing;
 
-    public static bool IsFeatureViewShowing() { return featureViewShowing; }
-
     public static void Rating()
     {
         Debug.Log("android: Rating (store rating page)");

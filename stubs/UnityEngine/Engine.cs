@@ -17,7 +17,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
-        public static float fixedDeltaTime = Step;
 
         public static float timeScale
         {
@@ -47,11 +46,8 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int tapCount;
     }
 
     /// <summary>The host sets a key, the mouse button or touches for the next frame.</summary>
@@ -62,7 +58,6 @@ namespace UnityEngine
         static Touch[] touches = new Touch[0];
 
         public static Vector3 mousePosition;
-        public static bool multiTouchEnabled;
 
         public static void SetKeyDown(KeyCode key) { keys.Add(key); }
 
@@ -78,11 +73,7 @@ namespace UnityEngine
         }
 
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-        public static bool GetMouseButton(int button) { return button == 0 && mouseDown; }
-        public static bool GetMouseButtonUp(int button) { return false; }
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int index) { return touches[index]; }
     }
@@ -104,12 +95,6 @@ namespace UnityEngine
 
         public static int GetInt(string key, int def = 0) { object v; return keys.TryGetValue(key, out v) && v is int ? (int)v : def; }
         public static void SetInt(string key, int value) { keys[key] = value; }
-        public static float GetFloat(string key, float def = 0) { object v; return keys.TryGetValue(key, out v) && v is float ? (float)v : def; }
-        public static void SetFloat(string key, float value) { keys[key] = value; }
-        public static string GetString(string key, string def = "") { object v; return keys.TryGetValue(key, out v) && v is string ? (string)v : def; }
-        public static void SetString(string key, string value) { keys[key] = value; }
-        public static bool HasKey(string key) { return keys.ContainsKey(key); }
-        public static void DeleteKey(string key) { keys.Remove(key); }
         public static void DeleteAll() { keys.Clear(); }
         public static void Save() { }
     }
@@ -138,8 +123,6 @@ namespace UnityEngine
 
         public static Func<string, Object> resolver;
 
-        public static void Register(string path, Object o) { registered[path] = o; }
-
         public static Object Load(string path)
         {
             Object o;
@@ -162,13 +145,9 @@ namespace UnityEngine
         public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 
-    public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor }
-
     public static class Application
     {
         public static string loadedLevelName = "";
-
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 
         public static void LoadLevel(string name)
         {
@@ -176,9 +155,6 @@ namespace UnityEngine
             Debug.Log("Application.LoadLevel(" + name + ")");
         }
 
-        public static void Quit() { Debug.Log("Application.Quit()"); }
-
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL(" + url + ")"); }
     }
 
     public static class SystemInfo

@@ -40,7 +40,6 @@ namespace UnityEngine
         List<AnimationState> states = new List<AnimationState>();
 
         public WrapMode wrapMode;
-        public bool playAutomatically = true;
 
         public AnimationState this[string name]
         {
@@ -53,8 +52,6 @@ namespace UnityEngine
         }
 
         public bool isPlaying { get { return states.Exists(s => s.enabled); } }
-
-        public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
         public bool Play(string name)
         {
@@ -105,24 +102,11 @@ namespace UnityEngine
 
         public static void EndHorizontal() { }
 
-        public static void BeginVertical() { }
-
-        public static void EndVertical() { }
-
         public static float VerticalSlider(float value, float topValue, float bottomValue)
         {
             float v;
             return dragged.TryGetValue(slider++, out v) ? v : value;
         }
-
-        public static float HorizontalSlider(float value, float leftValue, float rightValue)
-        {
-            return VerticalSlider(value, leftValue, rightValue);
-        }
-
-        public static bool Button(string text) { return false; }
-
-        public static void Label(string text) { }
     }
 
     public class AudioClip : Object { }
@@ -154,8 +138,6 @@ namespace UnityEngine
     {
         public int width, height;
     }
-
-    public class Texture2D : Texture { }
 
     public class RenderTexture : Texture { }
 

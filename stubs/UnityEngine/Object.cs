@@ -48,7 +48,6 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object o) { Scene.Destroy(o); }
 
-        public static void DontDestroyOnLoad(Object o) { }
     }
 
     public class GameObject : Object
@@ -217,8 +216,6 @@ namespace UnityEngine
     {
         internal List<Coroutine> coroutines = new List<Coroutine>();
 
-        public bool useGUILayout = true;
-
         public Animation animation { get { return GetComponent<Animation>(); } }
 
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
@@ -240,8 +237,6 @@ namespace UnityEngine
             return StartCoroutine((IEnumerator)m.Invoke(this, null));
         }
 
-        public void StopCoroutine(string methodName) { StopAllCoroutines(); }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in coroutines) co.done = true;
@@ -256,9 +251,6 @@ namespace UnityEngine
             GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
         }
 
-        public void CancelInvoke() { StopAllCoroutines(); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
@@ -266,13 +258,4 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)]
     public class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public class ExecuteInEditMode : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }

@@ -24,8 +24,6 @@ namespace UnityEngine
             }
         }
 
-        public Transform root { get { return _parent == null ? this : _parent.root; } }
-
         public int childCount { get { return children.Count; } }
 
         public Transform GetChild(int index) { return children[index]; }
@@ -45,15 +43,6 @@ namespace UnityEngine
                 t = next;
             }
             return t;
-        }
-
-        public Transform FindChild(string path) { return Find(path); }
-
-        public bool IsChildOf(Transform other)
-        {
-            for (Transform t = this; t != null; t = t._parent)
-                if (t == other) return true;
-            return false;
         }
 
         public Vector3 TransformPoint(Vector3 p)
@@ -95,23 +84,11 @@ namespace UnityEngine
             set { localRotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 lossyScale
-        {
-            get { return _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale); }
-        }
-
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
         public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 right { get { return rotation * Vector3.right; } }
 
-        public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-
-        public void Translate(Vector3 v) { localPosition += v; }
-
-        public void LookAt(Transform target) { }
     }
 }
