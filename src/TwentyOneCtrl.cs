@@ -218,12 +218,13 @@ public static class TwentyOneCtrl
         return soft;
     }
 
+    // GetPoints 只在 A 当 11 不爆时才把它算 11，所以 ace 就是最好的点数
     private static int BestPoints(List<int> cards)
     {
         int normal = 0;
         int ace = 0;
         GetPoints(cards, cards.Count, ref normal, ref ace);
-        return ace > 21 ? normal : ace;
+        return ace;
     }
 
     private static bool IsBlackjack(List<int> cards)
