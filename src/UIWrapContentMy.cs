@@ -8,7 +8,7 @@ using System.Collections.Generic;
 public class UIWrapContentMy : MonoBehaviour
 {
 	/// <summary>
-	/// wrapIndex: the child's place in the sorted list; realIndex: its position in item-size units.
+	/// wrapIndex: the child's place among this object's children; realIndex: its position in item-size units.
 	/// </summary>
 	public delegate void OnInitializeItem (GameObject go, int wrapIndex, int realIndex);
 
@@ -67,7 +67,7 @@ public class UIWrapContentMy : MonoBehaviour
 		for (int i = 0; i < mChildren.Count; i++)
 		{
 			mChildren[i].localPosition = mHorizontal ? new Vector3 (i * itemSize, 0f, 0f) : new Vector3 (0f, -i * itemSize, 0f);
-			UpdateItem (mChildren[i], i);
+			UpdateItem (mChildren[i]);
 		}
 	}
 
@@ -94,18 +94,20 @@ public class UIWrapContentMy : MonoBehaviour
 				if (mHorizontal) pos.x += move;
 				else pos.y += move;
 				t.localPosition = pos;
-				UpdateItem (t, i);
+				UpdateItem (t);
 			}
 		}
 	}
 
-	void UpdateItem (Transform item, int index)
+	void UpdateItem (Transform item)
 	{
 		if (onInitializeItem != null)
 		{
+			int wrapIndex = 0;
+			while (mTrans.GetChild (wrapIndex) != item) wrapIndex++;
 			int realIndex = mHorizontal ? Mathf.RoundToInt (item.localPosition.x / itemSize) :
 				Mathf.RoundToInt (item.localPosition.y / itemSize);
-			onInitializeItem (item.gameObject, index, realIndex);
+			onInitializeItem (item.gameObject, wrapIndex, realIndex);
 		}
 	}
 }

@@ -13,7 +13,22 @@ public class UI_PlayingUI : MonoBehaviour, UIBase
 
     void Start()
     {
+        UIEventListener.Get(buttonPause.gameObject).onClick = ButtonOnClicked;
+        UIEventListener.Get(buttonMission.gameObject).onClick = ButtonOnClicked;
         ShowUICommon();
+        uiWeaponList.InitItems();
+    }
+
+    private void ButtonOnClicked(GameObject button)
+    {
+        if (button == buttonPause.gameObject)
+        {
+            UI_Manage.GetInstance().uiPauseCreator.Show(UIWindows.PlayingUI);
+        }
+        else if (button == buttonMission.gameObject)
+        {
+            UI_Manage.GetInstance().uiReplayMissionCreator.Show((int)UIWindows.PlayingUI);
+        }
     }
 
     void Update()
@@ -48,12 +63,14 @@ public class UI_PlayingUI : MonoBehaviour, UIBase
     {
         buttonPause.isEnabled = true;
         buttonMission.isEnabled = true;
+        uiWeaponList.EnableButtons();
     }
 
     public void DisableButtons()
     {
         buttonPause.isEnabled = false;
         buttonMission.isEnabled = false;
+        uiWeaponList.DisableButtons();
     }
 
     // 武器轮盘

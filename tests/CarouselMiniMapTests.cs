@@ -6,13 +6,18 @@ public class CarouselMiniMapTests
 {
     const string P = "Gun_Peacemaker", L = "Gun_Winchester", K = "Knife_Bowie";
 
+    /// <summary>The slots from left to right.</summary>
+    static UI_PlayingUI_WeaponItem[] Slots()
+    {
+        return Enumerable.Range(0, 5)
+            .Select(i => Host.Find("weaponList" + i)[0].GetComponent<UI_PlayingUI_WeaponItem>())
+            .OrderBy(item => item.transform.position.x).ToArray();
+    }
+
     /// <summary>The slots' weapons from left to right ("-" for an empty slot).</summary>
     static string Ring()
     {
-        return string.Join(" ", Enumerable.Range(0, 5)
-            .Select(i => Host.Find("weaponList" + i)[0].GetComponent<UI_PlayingUI_WeaponItem>())
-            .OrderBy(item => item.transform.position.x)
-            .Select(item => item.ID < 0 ? "-" : item.uiSprite.spriteName));
+        return string.Join(" ", Slots().Select(item => item.ID < 0 ? "-" : item.uiSprite.spriteName));
     }
 
     static string Value(Play play, string command) { return play.Run(command).Split('\n')[1]; }
@@ -21,8 +26,8 @@ public class CarouselMiniMapTests
     {
         Play play = new Play();
         play.Run("scene game");
-        play.Run(setup);
-        play.Run("call UI_PlayingUI_WeaponList InitItems");
+        // the HUD starts the carousel; new weapons start it again
+        if (setup.Length > 0) play.Run(setup.Append("call UI_PlayingUI_WeaponList InitItems").ToArray());
         return play;
     }
 
@@ -73,11 +78,12 @@ public class CarouselMiniMapTests
         Play play = Carousel("set MyPlayerLoader.realtimeData.long_gun_ID -1");
         Assert.Equal(string.Join(" ", "-", K, P, "-", K), Ring());
         // a drag stopping on the empty slot right of the centre goes on to the right
-        play.Run("call UICenterOnChild CenterOn weaponList1");
+        string empty = Slots()[3].name;
+        play.Run("call UICenterOnChild CenterOn " + empty);
         Assert.Contains("player: weapon Bowie", play.Run("frames 55"));
         Assert.Equal(string.Join(" ", P, "-", K, P, "-"), Ring());
-        // now weaponList1 is left of the centre: on to the left
-        play.Run("call UICenterOnChild CenterOn weaponList1");
+        // now it is left of the centre: on to the left
+        play.Run("call UICenterOnChild CenterOn " + empty);
         Assert.Contains("player: weapon Peacemaker", play.Run("frames 55"));
         Assert.Equal(string.Join(" ", "-", K, P, "-", K), Ring());
         // the arrows step over it
@@ -88,17 +94,30 @@ public class CarouselMiniMapTests
     }
 
     [Fact]
-    public void ASlotClickCentresItUnlessTheCarouselIsDisabled()
+    public void TheHudStartsTheCarouselAndItsButtonsTurnItOffAndOn()
     {
         Play play = Carousel();
-        play.Run("call UI_PlayingUI_WeaponList DisableButtons");
-        Assert.Contains("dropped: weaponList4 is not enabled", play.Run("click weaponList4"));
+        Assert.Equal(string.Join(" ", L, K, P, L, K), Ring());
+        string slot = Slots()[1].name;
+        play.Run("call UI_PlayingUI_Creator DisableButtons");
+        Assert.Contains("dropped: " + slot + " is not enabled", play.Run("click " + slot));
         Assert.Equal("False", play.Get("UIScrollView.enabled"));
-        play.Run("call UI_PlayingUI_WeaponList EnableButtons");
+        play.Run("call UI_PlayingUI_Creator EnableButtons");
         Assert.Equal("True", play.Get("UIScrollView.enabled"));
-        play.Run("click weaponList4");
-        Assert.Equal("weaponList4", play.Get("UICenterOnChild.centeredObject"));
+        play.Run("click " + slot);
+        Assert.Equal(slot, play.Get("UICenterOnChild.centeredObject"));
         Assert.Contains("player: weapon Bowie", play.Run("frames 30"));
+    }
+
+    [Fact]
+    public void GoingRoundAfterNewWeaponsEndsWhereItBegan()
+    {
+        Play play = Carousel("set MyPlayerLoader.realtimeData.pistol_ID 1", "set MyPlayerLoader.realtimeData.gun_kind_ID 1",
+            "set MyPlayerLoader.realtimeData.long_gun_ID 4");
+        play.Run("click " + Slots()[3].name, "frames 30", "call UI_PlayingUI_WeaponList InitItems");
+        string log = "";
+        for (int i = 0; i < 3; i++) log += play.Run("call UI_PlayingUI_WeaponList ButtonRightClicked", "frames 30");
+        Assert.Equal("Bowie Schofield Sharps", string.Join(" ", log.Split('\n').Where(l => l.StartsWith("player: weapon ")).Select(l => l.Substring(15))));
     }
 
     [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 /// <summary>Area D1: the replay-mission list (main, side and daily tabs), its tutorial and its closing.</summary>
 public class D1Tests
 {
-    const string Open = "call UI_ReplayMission_Creator Show 1";
+    const string Open = "click uiPlayingUI/buttonMission";
 
     // the items' titles in list order, a * after a finished one
     static string Items(Play play)

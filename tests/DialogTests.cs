@@ -58,7 +58,9 @@ public class DialogTests
     public void BackAndEscapeHidePauseAndBringTimeBack()
     {
         Play play = new Play();
-        play.Run("scene game", "call UI_Pause_Creator Show UIWindows.PlayingUI", "click UI_Pause/buttonBack", "frames 12");
+        play.Run("scene game", "click uiPlayingUI/buttonPause", "frames 12");
+        Assert.Equal("0", play.Get("Time.timeScale"));
+        play.Run("click UI_Pause/buttonBack", "frames 12");
         Assert.Equal("1", play.Get("Time.timeScale"));
         Assert.Equal("", play.Run("show UI_Pause").Replace("> show UI_Pause\n", ""));
         play.Run("call UI_Pause_Creator Show UIWindows.PlayingUI", "key Escape", "frames 12");
