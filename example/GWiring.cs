@@ -45,7 +45,15 @@ public static class GWiring
             string name = hint + "Hints";
             Builder.Values["UI_MiniMap_IconCtrl." + name + "Prefab"] = () => Builder.Prefab(typeof(UI_MiniMap_Icon), name);
         }
-        Builder.Wiring[typeof(UI_MiniMap_IconCtrl)] = c => ((UI_MiniMap_IconCtrl)c).localRadius.localPosition = new Vector3(50, 0, 0);
+        // the icons measure from the player the map controller (their sibling) was given
+        Builder.Values["UI_MiniMap_IconCtrl.uiMapCtrl"] = () => null;
+        Builder.Wiring[typeof(UI_MiniMap_IconCtrl)] = c =>
+        {
+            UI_MiniMap_IconCtrl icons = (UI_MiniMap_IconCtrl)c;
+            icons.localRadius.localPosition = new Vector3(50, 0, 0);
+            foreach (Transform part in icons.transform.parent)
+                if (part.GetComponent<UI_MiniMap_MapCtrl>() != null) icons.uiMapCtrl = part.GetComponent<UI_MiniMap_MapCtrl>();
+        };
         foreach (string part in new[] { "UI_MiniMap_MapCtrl", "UI_MiniMap_IconCtrl" })
             if (!Scenes.GameParts.Contains(part)) Scenes.GameParts.Add(part);
     }

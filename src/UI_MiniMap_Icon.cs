@@ -70,14 +70,17 @@ public class UI_MiniMap_Icon : MonoBehaviour
     }
 
     /// <summary>
-    /// The target's place relative to the controller, on the ground (y 0), no farther from it than
-    /// localRadius is. Example: radius 50 and a target at (60, 0, 80) put the icon at (30, 0, 40).
+    /// The target's place relative to the player the map was given, its ground offset (x, z) laid on
+    /// the map's plane as local (x, y), no farther than localRadius. Example: radius 50 and a target
+    /// 60, 80 away on the ground put the icon at (30, 40, 0).
     /// </summary>
     void Follow()
     {
         if (followTarget == null) return;
-        Vector3 pos = iconCtrl.transform.InverseTransformPoint(followTarget.position);
-        pos.y = 0f;
+        Transform player = iconCtrl.uiMapCtrl.GetPlayerTrans();
+        if (player == null) return;
+        Vector3 offset = followTarget.position - player.position;
+        Vector3 pos = new Vector3(offset.x, offset.z, 0f);
         float radius = iconCtrl.localRadius.localPosition.magnitude;
         if (pos.magnitude > radius)
         {

@@ -8,6 +8,7 @@ using System.Collections.Generic;
 public class UI_MiniMap_IconCtrl : MonoBehaviour
 {
     public Transform localRadius;
+    public UI_MiniMap_MapCtrl uiMapCtrl;
     public GameObject PrefabParents;
 
     public GameObject MissionMainPosHintsPrefab;

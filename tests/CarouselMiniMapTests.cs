@@ -149,12 +149,16 @@ public class CarouselMiniMapTests
     const string Used = "call UI_MiniMap_IconCtrl GetIconList", Unused = "get UI_MiniMap_IconCtrl.unusedHints";
 
     [Fact]
-    public void HintsFollowTheirTargetUpToTheMapsEdge()
+    public void HintsSitAroundThePlayerOnTheMapsPlaneUpToItsEdge()
     {
-        Play play = Map("set AudioController.transform.localPosition 12 0 16", Hint("EnemyPos", "AudioController", -1));
-        Assert.Equal("(12.0, 0.0, 16.0)", play.Get("UI_MiniMap_Icon.transform.localPosition"));
-        play.Run("set AudioController.transform.localPosition 60 5 80");
-        Assert.Equal("(30.0, 0.0, 40.0)", play.Get("UI_MiniMap_Icon.transform.localPosition"));
+        Play play = Map("set AudioController.transform.position 18 3 24", Hint("EnemyPos", "AudioController", -1));
+        Assert.Equal("(0.0, 0.0, 0.0)", play.Get("UI_MiniMap_Icon.transform.localPosition"));
+        play.Run("call UI_MiniMap_MapCtrl SetPlayerInfo GameCtrl 0 0 0");
+        Assert.Equal("(18.0, 24.0, 0.0)", play.Get("UI_MiniMap_Icon.transform.localPosition"));
+        play.Run("set AudioController.transform.position -90 0 120");
+        Assert.Equal("(-30.0, 40.0, 0.0)", play.Get("UI_MiniMap_Icon.transform.localPosition"));
+        play.Run("set GameCtrl.transform.position -72 0 96");
+        Assert.Equal("(-18.0, 24.0, 0.0)", play.Get("UI_MiniMap_Icon.transform.localPosition"));
         Assert.Contains("EnemyPosHints(Clone)", play.Run("show UI_MiniMap_IconCtrl"));
     }
 
