@@ -188,7 +188,7 @@ public static class TwentyOneCtrl
     }
 
     /// <summary>
-    /// normal counts every ace as 1, ace counts one ace as 11; true when an ace is held and counts 11 without a bust.
+    /// normal counts every ace as 1, ace counts one ace as 11; true when an ace is held.
     /// </summary>
     public static bool GetPlayerPokerPoints(ref int normal, ref int ace)
     {
@@ -212,19 +212,17 @@ public static class TwentyOneCtrl
             normal += Mathf.Min(cards[i], 10);
             hasAce |= cards[i] == 1;
         }
-        // A 当 11 不爆时才有两种算法
-        bool soft = hasAce && normal + 10 <= 21;
-        ace = soft ? normal + 10 : normal;
-        return soft;
+        ace = hasAce ? normal + 10 : normal;
+        return hasAce;
     }
 
-    // GetPoints 只在 A 当 11 不爆时才把它算 11，所以 ace 就是最好的点数
+    // A 当 11 爆了就当 1
     private static int BestPoints(List<int> cards)
     {
         int normal = 0;
         int ace = 0;
         GetPoints(cards, cards.Count, ref normal, ref ace);
-        return ace;
+        return ace > 21 ? normal : ace;
     }
 
     private static bool IsBlackjack(List<int> cards)

@@ -137,7 +137,7 @@ public class TwentyOneTests
     {
         Play play = Table(5);   // player 5 A, then 10; dealer 2 5, draws 5 7
         Assert.Contains("\"6 / 16\"", play.Run("click uiBet/buttonBet", "show uiScore/lPlayerScore"));
-        Assert.Contains("\"16\"", play.Run("click uiHSD/buttonHit", "show uiScore/lPlayerScore"));
+        Assert.Contains("\"16 / 26\"", play.Run("click uiHSD/buttonHit", "show uiScore/lPlayerScore"));
         Assert.Contains("player 16, dealer 19", play.Run("click uiHSD/buttonStand"));
     }
 
