@@ -4,9 +4,12 @@ using Xunit;
 public class TestScenesTests
 {
     [Fact]
-    public void NestedCoroutinesEndInsideOut()
+    public void NestedCoroutinesEndInsideOutInOneFrame()
     {
-        string log = new Play().Run("scene TestCoroutine", "frames 40");
+        Play play = new Play();
+        string log = play.Run("scene TestCoroutine"), frame = "";
+        for (int i = 0; i < 100 && !frame.Contains("end!"); i++) log += frame = play.Run("frames 1");
+        Assert.Equal("> frames 1\ntest3 end!\ntest2 end!\ntest1 end!\n", frame);
         string[] order = { "start test1 !", "test1 begin!", "test2 begin!", "test3 begin!", "test3 end!", "test2 end!", "test1 end!" };
         int at = -1;
         foreach (string line in order)

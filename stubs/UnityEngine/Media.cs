@@ -105,7 +105,7 @@ namespace UnityEngine
         public static float VerticalSlider(float value, float topValue, float bottomValue)
         {
             float v;
-            return dragged.TryGetValue(slider++, out v) ? v : value;
+            return Mathf.Clamp(dragged.TryGetValue(slider++, out v) ? v : value, Mathf.Min(topValue, bottomValue), Mathf.Max(topValue, bottomValue));
         }
     }
 

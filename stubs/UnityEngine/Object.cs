@@ -199,6 +199,7 @@ namespace UnityEngine
     {
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object waiting;
+        internal Coroutine waiter;
         internal bool done;
     }
 

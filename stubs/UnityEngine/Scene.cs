@@ -88,6 +88,8 @@ namespace UnityEngine
                 {
                     co.stack.Pop();
                     if (co.stack.Count == 0) co.done = true;
+                    // the coroutine waiting on this one goes on in the same frame
+                    if (co.done && co.waiter != null) Step(co.waiter);
                     continue;
                 }
                 object y = top.Current;
@@ -98,7 +100,7 @@ namespace UnityEngine
                     co.waiting = wait;
                     return;
                 }
-                if (y is Coroutine) { co.waiting = y; continue; }
+                if (y is Coroutine) { co.waiting = y; ((Coroutine)y).waiter = co; continue; }
                 if (y is IEnumerator) { co.stack.Push((IEnumerator)y); continue; }
                 return;
             }
