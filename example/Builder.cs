@@ -27,9 +27,6 @@ public static class Builder
         foreach (Assembly a in new[] { Game, typeof(GameObject).Assembly })
             foreach (Type t in a.GetTypes())
                 if (t.Name == name && !t.IsNested) return t;
-        foreach (Assembly a in new[] { Game, typeof(GameObject).Assembly })
-            foreach (Type t in a.GetTypes())
-                if (t.Name == name || t.FullName.Replace('+', '.') == name) return t;
         return null;
     }
 
@@ -62,8 +59,7 @@ public static class Builder
         {
             foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
-                if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
-                if (f.GetCustomAttribute<HideInInspector>() != null || f.IsNotSerialized || f.IsInitOnly) continue;
+                if (!f.IsPublic || f.GetCustomAttribute<HideInInspector>() != null || f.IsInitOnly) continue;
                 Func<object> value;
                 if (Values.TryGetValue(t.Name + "." + f.Name, out value)) { f.SetValue(c, value()); continue; }
                 Type ft = f.FieldType;

@@ -59,7 +59,7 @@ public class Host
                 case "press": Deliver(w[1], go => UIEventListener.Press(go, bool.Parse(w[2]))); break;
                 case "drag": Drag(w[1], Parse(w[2])); break;
                 case "key": Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1])); break;
-                case "mouse": Input.SetMouseDown(new Vector3(Screen.width / 2f, Screen.height / 2f, 0)); break;
+                case "mouse": Input.SetMouseDown(); break;
                 case "slider": GUILayout.SetSlider(int.Parse(w[1]), Parse(w[2])); break;
                 case "show": ShowTree(w.Length > 1 ? w[1] : null); break;
                 default: Say("unknown command: " + w[0]); break;
@@ -238,9 +238,7 @@ public class Host
         }
         if (type == typeof(bool)) return bool.Parse(s);
         if (type == typeof(int)) return int.Parse(s);
-        if (type == typeof(long)) return long.Parse(s);
         if (type == typeof(float)) return Parse(s);
-        if (type == typeof(double)) return double.Parse(s, CultureInfo.InvariantCulture);
         if (type == typeof(Vector2)) return new Vector2(Parse(s), Parse(args[at++]));
         if (type == typeof(Vector3)) return new Vector3(Parse(s), Parse(args[at++]), Parse(args[at++]));
         if (type == typeof(Quaternion)) return Quaternion.Euler(Parse(s), Parse(args[at++]), Parse(args[at++]));

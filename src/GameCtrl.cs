@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// 游戏的总控：时间缩放、退出到别的场景，以及小游戏和玩家的入口。
@@ -67,7 +68,7 @@ public class GameCtrl : MonoBehaviour
     // 21 点：从开始界面坐到牌桌前下注
     public void AcceptTwentyOneGame()
     {
-        UI_Manage.GetInstance().uiTwentyOneCreator.SetCurrentWindow(TwentyOneWindows.Playing_Bet, MonoInstance<UI_TwentyOne>.instance.uiPara.whichCallMe);
+        UI_Manage.GetInstance().uiTwentyOneCreator.SetCurrentWindow(TwentyOneWindows.Playing_Bet, UI_TwentyOne.instance.uiPara.whichCallMe);
     }
 
     // 21 点放弃：桌上的赌注不退，离开牌桌
@@ -146,7 +147,7 @@ public class GameCtrl : MonoBehaviour
     }
 
     // 一轮开始：显示第几轮和分数，倒计时从头走
-    System.Collections.IEnumerator SpRoundStart()
+    IEnumerator SpRoundStart()
     {
         UI_ShootPractice_Creator creator = UI_Manage.GetInstance().uiShootPracticeCreator;
         creator.UpdateScore();

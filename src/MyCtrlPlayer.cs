@@ -87,7 +87,7 @@ public class MyCtrlPlayer : BaseGameEntity
                 TwentyOneHandOver();
                 return true;
             case FSMMessageType.MyCtrl_TwentyOneRetry:
-                TwentyOneUI().SetCurrentWindow(TwentyOneWindows.Playing_Bet, MonoInstance<UI_TwentyOne>.instance.uiPara.whichCallMe);
+                TwentyOneUI().SetCurrentWindow(TwentyOneWindows.Playing_Bet, UI_TwentyOne.instance.uiPara.whichCallMe);
                 return true;
         }
         return false;

@@ -7,6 +7,8 @@ public class UI_PlayingUI : MonoBehaviour, UIBase
 {
     public UIButton buttonPause;
     public UIButton buttonMission;
+    // 武器轮盘
+    public UI_PlayingUI_WeaponList uiWeaponList;
 
     // 任务按钮是否在缩放提示
     public bool isMissionScaling;
@@ -72,9 +74,6 @@ public class UI_PlayingUI : MonoBehaviour, UIBase
         buttonMission.isEnabled = false;
         uiWeaponList.DisableButtons();
     }
-
-    // 武器轮盘
-    public UI_PlayingUI_WeaponList uiWeaponList;
 
     // 点了轮盘上的一格武器：把它转到中间
     public void ButtonWeaponClicked(GameObject button)

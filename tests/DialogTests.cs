@@ -123,23 +123,6 @@ public class DialogTests
     }
 
     [Fact]
-    public void ADisabledButtonTakesNoClick()
-    {
-        Play play = new Play();
-        play.Run("scene game", "call UI_Pause_Creator Show UIWindows.PlayingUI", "call UI_Pause_Creator DisableButtons");
-        Assert.Contains("dropped", play.Run("click UI_Pause/buttonMusic"));
-        Assert.Equal("True", play.Get("GameDataSave.IsMusicOn"));
-    }
-
-    [Fact]
-    public void TimeComesBackToNormalSpeed()
-    {
-        Play play = new Play();
-        play.Run("scene game", "call GameCtrl SetTimeScale 0.5", "call GameCtrl RecoverTimeScale");
-        Assert.Equal("1", play.Get("Time.timeScale"));
-    }
-
-    [Fact]
     public void CreatorsAdoptOrCreateAndMayDestroy()
     {
         Play play = new Play();

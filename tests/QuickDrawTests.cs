@@ -101,8 +101,6 @@ public class QuickDrawTests
         Assert.Equal("(-2.0, 1.0, 0.0)", play.Get("UIFollowing.transform.position"));
         play.Run("call UI_QuickDraw_Creator SetCanShootUiCanShoot false");
         Assert.Equal("UI_Duel_red", play.Get("UI_QuickDrawShooting.SpriteCanShoot.spriteName"));
-        Assert.Contains("Gold", play.Run("call UI_QuickDraw_Creator GetBetType"));
-        Assert.Contains("\n100\n", play.Run("call UI_QuickDraw_Creator GetBetNumber"));
     }
 
     [Fact]

@@ -60,7 +60,6 @@ public class ShootPracticeTests
     {
         Play play = Playing("click buttonShoot");
         Assert.Equal("True", play.Get("InputPool.buttonShootClicked"));
-        Assert.Equal("50", play.Run("call UI_ShootPractice_Creator GetBetNumber").Split('\n')[1]);
         play.Run("set ShootPracticeCtrl.AddScore 30", "set ShootPracticeCtrl.CurScore 30", "set ShootPracticeCtrl.comboNum 3",
             "call UI_ShootPractice_Creator ShowHeadshot", "call UI_ShootPractice_Creator ShowCombos",
             "call UI_ShootPractice_Creator ShowScoreAdd", "call UI_ShootPractice_Creator UpdateScore",

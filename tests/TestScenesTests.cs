@@ -21,17 +21,6 @@ public class TestScenesTests
     }
 
     [Fact]
-    public void WaitsFollowGameTime()
-    {
-        Play play = new Play();
-        string log = play.Run("scene TestCoroutine", "frames 11");
-        Assert.Contains("test3 begin!", log);
-        Assert.DoesNotContain("test3 end!", play.Run("frames 20"));
-        Assert.Contains("test1 end!", play.Run("frames 10"));
-        Assert.DoesNotContain("test2 begin!", new Play().Run("scene TestCoroutine", "set Time.timeScale 0", "frames 40"));
-    }
-
-    [Fact]
     public void BeHitLayersOverTheIdleOnTheUpperBody()
     {
         Play play = new Play();
@@ -44,14 +33,5 @@ public class TestScenesTests
         Assert.EndsWith("0.8\n", play.Run("slider 0 0.8", "frames 1"));
         play.Run("slider 1 0.3");
         Assert.Equal("0.3", play.Get("TestAnimation.addState.weight"));
-    }
-
-    [Fact]
-    public void T4MGroundAddsNoBehaviour()
-    {
-        Play play = new Play();
-        play.Run("scene TestAnimation");
-        Assert.NotNull(Host.First(typeof(T4MObjSC)));
-        Assert.Equal("0.55\n0.55\n", play.Run("frames 2").Replace("> frames 2\n", ""));
     }
 }

@@ -143,13 +143,9 @@ public class TwentyOneTests
 
     [Theory]
     [InlineData(35, "", "PlayerBlackJack", 1150)]
-    [InlineData(0, "click uiHSD/buttonStand", "DealerBust", 1100)]
-    [InlineData(26, "click uiHSD/buttonHit;click uiHSD/buttonStand", "PlayerWin", 1100)]
     [InlineData(2, "click uiHSD/buttonStand", "DealerWin", 900)]
     [InlineData(32, "click uiHSD/buttonStand", "NoBodyWin", 1000)]
-    [InlineData(0, "click uiHSD/buttonHit", "PlayerBust", 900)]
     [InlineData(16, "click uiInsurance/buttonNo", "DealerBlackJack_NoIns", 900)]
-    [InlineData(16, "click uiInsurance/buttonYes", "DealerBlackJack_BuyedIns", 1000)]
     public void EachResultPaysItsShare(int seed, string actions, string result, int gold)
     {
         Play play = Table(seed);

@@ -1,4 +1,4 @@
-// Stand-in for the ad union's video icons on the Android side: keeps whether an icon shows and logs.
+// Stand-in for the ad union's video icons on the Android side: logs what it would show.
 using UnityEngine;
 
 public class Adunion4Unity
@@ -8,23 +8,18 @@ public class Adunion4Unity
     public static bool needVideoIcon;
     public static bool needVideoIcon2;
 
-    public bool videoIconShowing;
-
     public void HiddenVideoIcon()
     {
-        videoIconShowing = false;
         Debug.Log("android: HiddenVideoIcon");
     }
 
     public void ShowVideoIcon()
     {
-        videoIconShowing = true;
         Debug.Log("android: ShowVideoIcon");
     }
 
     public void ShowVideoIcon2()
     {
-        videoIconShowing = true;
         Debug.Log("android: ShowVideoIcon2");
     }
 }

@@ -24,7 +24,6 @@ public static class AndroidUnityInteract
 
     static bool fullScreenSmallShowing;
     static float fullScreenShownAt = -1000f;
-    static bool featureViewShowing;
 
     public static void Rating()
     {
@@ -33,13 +32,11 @@ public static class AndroidUnityInteract
 
     public static void showFeatureView(FeatureViewPosType pos)
     {
-        featureViewShowing = true;
         Debug.Log("android: showFeatureView " + pos);
     }
 
     public static void hideFeatureView()
     {
-        featureViewShowing = false;
         Debug.Log("android: hideFeatureView");
     }
 
@@ -107,7 +104,6 @@ public static class AndroidUnityInteract
     {
         serveTimeReady = false;
         fullScreenSmallShowing = false;
-        featureViewShowing = false;
         fullScreenShownAt = -1000f;
     }
 

@@ -1,11 +1,9 @@
-// Stand-in for NGUI's TweenPosition: nothing moves; it keeps whether it plays (enabled) and its factor.
+// Stand-in for NGUI's TweenPosition: nothing moves; it keeps whether it plays (enabled).
 using UnityEngine;
 
 public class TweenPosition : MonoBehaviour
 {
-    public float tweenFactor;
-
     public void PlayForward() { enabled = true; }
 
-    public void ResetToBeginning() { tweenFactor = 0f; }
+    public void ResetToBeginning() { }
 }

@@ -4,7 +4,6 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
     public Color color = Color.white;
-    public int depth;
     public int width = 100;
     public int height = 100;
 

@@ -14,7 +14,6 @@ namespace UnityEngine
         static float _timeScale = 1;
 
         public static float time { get; private set; }
-        public static float deltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
 
@@ -28,13 +27,12 @@ namespace UnityEngine
         {
             frameCount++;
             realtimeSinceStartup += Step;
-            deltaTime = Step * _timeScale;
-            time += deltaTime;
+            time += Step * _timeScale;
         }
 
         internal static void Reset()
         {
-            time = deltaTime = realtimeSinceStartup = 0;
+            time = realtimeSinceStartup = 0;
             frameCount = 0;
             _timeScale = 1;
         }
@@ -57,13 +55,9 @@ namespace UnityEngine
         static bool mouseDown;
         static Touch[] touches = new Touch[0];
 
-        public static Vector3 mousePosition;
-
         public static void SetKeyDown(KeyCode key) { keys.Add(key); }
 
-        public static void SetMouseDown(Vector3 position) { mouseDown = true; mousePosition = position; }
-
-        public static void SetTouches(params Touch[] t) { touches = t; }
+        public static void SetMouseDown() { mouseDown = true; }
 
         internal static void Clear()
         {
@@ -85,7 +79,6 @@ namespace UnityEngine
         public static void Log(object message) { output.WriteLine(message == null ? "Null" : message.ToString()); }
         public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
-        public static void Log(object message, Object context) { Log(message); }
         public static void LogWarning(object message, Object context) { Log(message); }
     }
 
@@ -96,7 +89,6 @@ namespace UnityEngine
         public static int GetInt(string key, int def = 0) { object v; return keys.TryGetValue(key, out v) && v is int ? (int)v : def; }
         public static void SetInt(string key, int value) { keys[key] = value; }
         public static void DeleteAll() { keys.Clear(); }
-        public static void Save() { }
     }
 
     public static class Random
@@ -105,15 +97,12 @@ namespace UnityEngine
         static int mSeed;
 
         public static int seed { get { return mSeed; } set { mSeed = value; rng = new System.Random(value); } }
-        public static float value { get { return (float)rng.NextDouble(); } }
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-        public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
     }
 
     public class TextAsset : Object
     {
         public string text;
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
     }
 
     /// <summary>Prefabs the host registered, or on demand from its resolver; else a text file from the output's Resources folder.</summary>
@@ -139,19 +128,12 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public static Object Load(string path, Type type) { return Load(path); }
-
-        public static T Load<T>(string path) where T : Object { return Load(path) as T; }
     }
 
     public static class Application
     {
-        public static string loadedLevelName = "";
-
         public static void LoadLevel(string name)
         {
-            loadedLevelName = name;
             Debug.Log("Application.LoadLevel(" + name + ")");
         }
 

@@ -9,10 +9,7 @@ namespace UnityEngine
 
     public enum AnimationBlendMode { Blend, Additive }
 
-    public class AnimationClip : Object
-    {
-        public float length;
-    }
+    public class AnimationClip : Object { }
 
     public class AnimationState
     {
@@ -20,26 +17,18 @@ namespace UnityEngine
         public AnimationClip clip;
         public int layer;
         public float weight;
-        public float speed = 1;
-        public float time;
         public bool enabled;
         public WrapMode wrapMode;
         public AnimationBlendMode blendMode;
         public readonly List<Transform> mixingTransforms = new List<Transform>();
 
-        public float length { get { return clip == null ? 0 : clip.length; } }
-
         public void AddMixingTransform(Transform mix) { mixingTransforms.Add(mix); }
-
-        public void AddMixingTransform(Transform mix, bool recursive) { mixingTransforms.Add(mix); }
     }
 
     /// <summary>States for the clips it is given; Play and CrossFade enable a state and stop the others of its layer.</summary>
     public class Animation : Behaviour, IEnumerable, ICloneHook
     {
         List<AnimationState> states = new List<AnimationState>();
-
-        public WrapMode wrapMode;
 
         public AnimationState this[string name]
         {
@@ -51,8 +40,6 @@ namespace UnityEngine
             states.Add(new AnimationState { name = newName, clip = clip });
         }
 
-        public bool isPlaying { get { return states.Exists(s => s.enabled); } }
-
         public bool Play(string name)
         {
             AnimationState s = this[name];
@@ -60,20 +47,11 @@ namespace UnityEngine
             foreach (AnimationState o in states)
                 if (o != s && o.layer == s.layer) o.enabled = false;
             s.enabled = true;
-            s.time = 0;
             if (s.weight == 0) s.weight = 1;
             return true;
         }
 
-        public bool Play() { return states.Count > 0 && Play(states[0].name); }
-
         public void CrossFade(string name) { Play(name); }
-
-        public void CrossFade(string name, float fadeLength) { Play(name); }
-
-        public void Stop() { foreach (AnimationState s in states) s.enabled = false; }
-
-        public void Stop(string name) { AnimationState s = this[name]; if (s != null) s.enabled = false; }
 
         public IEnumerator GetEnumerator() { return states.GetEnumerator(); }
 
@@ -111,22 +89,20 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
-    /// <summary>Keeps its clip, loop, mute and whether it plays; logs what it would sound.</summary>
+    /// <summary>Keeps its clip, loop and mute; logs what it would sound.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public bool loop;
         public bool mute;
         public float volume = 1;
-        public bool isPlaying { get; private set; }
 
         public void Play()
         {
-            isPlaying = true;
             if (!mute) Debug.Log("audio: " + (clip == null ? "none" : clip.name));
         }
 
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
 
         public void PlayOneShot(AudioClip c, float volumeScale = 1)
         {
@@ -134,10 +110,7 @@ namespace UnityEngine
         }
     }
 
-    public class Texture : Object
-    {
-        public int width, height;
-    }
+    public class Texture : Object { }
 
     public class RenderTexture : Texture { }
 
@@ -146,7 +119,6 @@ namespace UnityEngine
     {
         public static Camera main;
         public float orthographicSize = 1;
-        public bool orthographic = true;
 
         public Vector3 WorldToScreenPoint(Vector3 p)
         {

@@ -44,8 +44,6 @@ namespace UnityEngine
 
         public static void Destroy(Object o) { Scene.Destroy(o); }
 
-        public static void Destroy(Object o, float t) { Scene.Destroy(o); }
-
         public static void DestroyImmediate(Object o) { Scene.Destroy(o); }
 
     }
@@ -56,10 +54,6 @@ namespace UnityEngine
         internal bool isPrefab;
         internal readonly List<Component> components = new List<Component>();
         public Transform transform;
-        public string tag = "Untagged";
-        public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -98,18 +92,6 @@ namespace UnityEngine
         {
             foreach (Component c in components)
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            return null;
-        }
-
-        public T GetComponentInChildren<T>() where T : class
-        {
-            T c = GetComponent<T>();
-            if (c != null) return c;
-            for (int i = 0; i < transform.childCount; i++)
-            {
-                c = transform.GetChild(i).gameObject.GetComponentInChildren<T>();
-                if (c != null) return c;
-            }
             return null;
         }
 
@@ -162,13 +144,9 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public string tag { get { return gameObject.tag; } }
-
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-
-        public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = true) where T : class { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
@@ -219,10 +197,6 @@ namespace UnityEngine
 
         public Animation animation { get { return GetComponent<Animation>(); } }
 
-        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-
-        public Camera camera { get { return GetComponent<Camera>(); } }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             Coroutine co = new Coroutine();
@@ -232,31 +206,13 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            MethodInfo m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in coroutines) co.done = true;
             coroutines.Clear();
         }
-
-        public void Invoke(string methodName, float time) { StartCoroutine(InvokeLater(methodName, time)); }
-
-        IEnumerator InvokeLater(string methodName, float time)
-        {
-            yield return new WaitForSeconds(time);
-            GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(this, null);
-        }
-
     }
 
     [AttributeUsage(AttributeTargets.Field)]
     public class HideInInspector : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute { }
 }

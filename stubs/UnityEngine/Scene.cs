@@ -35,7 +35,6 @@ namespace UnityEngine
             Input.Clear();
             PlayerPrefs.DeleteAll();
             GUILayout.Clear();
-            Application.loadedLevelName = "";
             SystemInfo.Reset();
         }
 
@@ -215,8 +214,6 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(src.name);
             go.activeSelf = src.activeSelf;
-            go.tag = src.tag;
-            go.layer = src.layer;
             map[src] = go;
             map[src.transform] = go.transform;
             go.transform.localPosition = src.transform.localPosition;

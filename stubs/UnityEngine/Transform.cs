@@ -30,21 +30,6 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
 
-        /// <summary>Finds a child by name, or by a path of names separated by '/'.</summary>
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (string part in path.Split('/'))
-            {
-                Transform next = null;
-                foreach (Transform c in t.children)
-                    if (c.name == part) { next = c; break; }
-                if (next == null) return null;
-                t = next;
-            }
-            return t;
-        }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 local = localRotation * Vector3.Scale(localScale, p) + localPosition;
@@ -83,12 +68,6 @@ namespace UnityEngine
             get { return localRotation.eulerAngles; }
             set { localRotation = Quaternion.Euler(value); }
         }
-
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-        public Vector3 up { get { return rotation * Vector3.up; } }
-
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
     }
 }
