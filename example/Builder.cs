@@ -57,9 +57,9 @@ public static class Builder
         ancestors.Add(c);
         for (Type t = type; t != null && t.Assembly == Game; t = t.BaseType)
         {
-            foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            foreach (FieldInfo f in t.GetFields(BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public))
             {
-                if (!f.IsPublic || f.GetCustomAttribute<HideInInspector>() != null || f.IsInitOnly) continue;
+                if (f.GetCustomAttribute<HideInInspector>() != null || f.IsInitOnly) continue;
                 Func<object> value;
                 if (Values.TryGetValue(t.Name + "." + f.Name, out value)) { f.SetValue(c, value()); continue; }
                 Type ft = f.FieldType;

@@ -51,8 +51,7 @@ public static class GWiring
         {
             UI_MiniMap_IconCtrl icons = (UI_MiniMap_IconCtrl)c;
             icons.localRadius.localPosition = new Vector3(50, 0, 0);
-            foreach (Transform part in icons.transform.parent)
-                if (part.GetComponent<UI_MiniMap_MapCtrl>() != null) icons.uiMapCtrl = part.GetComponent<UI_MiniMap_MapCtrl>();
+            icons.uiMapCtrl = icons.transform.parent.gameObject.GetComponentsInChildren<UI_MiniMap_MapCtrl>()[0];
         };
         foreach (string part in new[] { "UI_MiniMap_MapCtrl", "UI_MiniMap_IconCtrl" })
             if (!Scenes.GameParts.Contains(part)) Scenes.GameParts.Add(part);

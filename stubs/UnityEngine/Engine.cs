@@ -48,12 +48,12 @@ namespace UnityEngine
         public TouchPhase phase;
     }
 
-    /// <summary>The host sets a key, the mouse button or touches for the next frame.</summary>
+    /// <summary>The host sets a key or the mouse button for the next frame; there are no touches.</summary>
     public static class Input
     {
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         static bool mouseDown;
-        static Touch[] touches = new Touch[0];
+        static readonly Touch[] touches = new Touch[0];
 
         public static void SetKeyDown(KeyCode key) { keys.Add(key); }
 
@@ -63,7 +63,6 @@ namespace UnityEngine
         {
             keys.Clear();
             mouseDown = false;
-            touches = new Touch[0];
         }
 
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
