@@ -10,7 +10,11 @@ public class MissionEntity : BaseGameEntity
         switch (msgType)
         {
             case FSMMessageType.Mission_SmallGameWin:
-                // 接着的任务是这个小游戏的任务时，任务成功
+                // 接着的任务是这个小游戏的任务时，任务成功（没有任务总控时没有任务可成功）
+                if (MissionCtrl.GetInstance() == null)
+                {
+                    return false;
+                }
                 MissionOriData data = MissionCtrl.GetInstance().GetReceivedMissionOriData();
                 if (data != null && data.missionTypes.Contains(MissionType.SmallGame) && data.miniGame == (MiniGameType)extraInfo)
                 {

@@ -182,7 +182,10 @@ public class UI_QuickDrawGameOver : MonoBehaviour
 			return;	
 		}
 				
-		MissionCtrl.GetInstance().m_dMissionData.QuickDrawCurrentRounds = QuickDrawCtrl.currentRound;
+		if (MissionCtrl.GetInstance() != null)
+		{
+			MissionCtrl.GetInstance().m_dMissionData.QuickDrawCurrentRounds = QuickDrawCtrl.currentRound;
+		}
 		MessageDispatcher.Instance.DispatchMsg (-1, GameCtrl.GetInstance().m_MissionEntity.ID (), FSMMessageType.Mission_SmallGameWin, MiniGameType.QuickDraw);
 	}
 	

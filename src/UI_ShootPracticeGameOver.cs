@@ -182,7 +182,10 @@ public class UI_ShootPracticeGameOver : MonoBehaviour
             return;
         }
 
-        MissionCtrl.GetInstance().m_dMissionData.ShootPracticeCurrentRounds = ShootPracticeCtrl.currentRound;
+        if (MissionCtrl.GetInstance() != null)
+        {
+            MissionCtrl.GetInstance().m_dMissionData.ShootPracticeCurrentRounds = ShootPracticeCtrl.currentRound;
+        }
         MessageDispatcher.Instance.DispatchMsg(-1,
                             GameCtrl.GetInstance().m_MissionEntity.ID(),
                             FSMMessageType.Mission_SmallGameWin, MiniGameType.ShootPractice);

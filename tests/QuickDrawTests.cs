@@ -148,6 +148,16 @@ public class QuickDrawTests
     }
 
     [Fact]
+    public void ResultsWithoutAMissionControllerStillEndTheShow()
+    {
+        Play play = Duel("set QuickDrawCtrl.winNumber 300");
+        UnityEngine.Object.Destroy(MissionCtrl.GetInstance().gameObject);
+        string log = play.Run("call UI_QuickDraw_Creator SetCurrentWindow GameOver PlayingUI", "frames 10");
+        Assert.DoesNotContain("error", log);
+        Assert.Contains("android: showFullScreenSmall", log);
+    }
+
+    [Fact]
     public void GemStakeIsPaidBackInGemsWithoutTheGoldBonus()
     {
         Play play = new Play();

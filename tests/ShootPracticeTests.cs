@@ -133,6 +133,16 @@ public class ShootPracticeTests
     }
 
     [Fact]
+    public void ResultsWithoutAMissionControllerStillEndTheShow()
+    {
+        Play play = Playing();
+        UnityEngine.Object.Destroy(MissionCtrl.GetInstance().gameObject);
+        string log = play.Run("click uiSpShooting/buttonBack", "click buttonYes", "frames 10");
+        Assert.DoesNotContain("error", log);
+        Assert.Contains("android: showFullScreenSmall", log);
+    }
+
+    [Fact]
     public void TenRoundsOrFewerDoNotCountForTheAchievement()
     {
         Play play = Playing("set ShootPracticeCtrl.currentRound 10", "click uiSpShooting/buttonBack", "click buttonYes");
