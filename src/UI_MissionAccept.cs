@@ -285,15 +285,15 @@ public class UI_MissionAccept : MonoBehaviour
     public void EnableButtons()
     {
         buttonEnable = true;
-        buttonBack.enabled = true;
-        buttonAccept.enabled = true;
+        buttonBack.isEnabled = true;
+        buttonAccept.isEnabled = true;
     }
 
     public void DisableButtons()
     {
         buttonEnable = false;
-        buttonBack.enabled = false;
-        buttonAccept.enabled = false;
+        buttonBack.isEnabled = false;
+        buttonAccept.isEnabled = false;
     }
 
     public void KeyEscapeClicked()

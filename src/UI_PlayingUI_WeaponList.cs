@@ -421,6 +421,7 @@ public class UI_PlayingUI_WeaponList : MonoBehaviour
 			{
 				weaponList[i].transform.localScale = 
 					new Vector3(scaleMin.x + scaleWid.x * wSca, 
+								scaleMin.y + scaleWid.y * wSca,
 								scaleMin.z + scaleWid.z * wSca);
 				
 				weaponList[i].uiSprite.alpha = alphaMin + alphaWid * wSca;

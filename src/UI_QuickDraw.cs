@@ -248,7 +248,7 @@ public class UI_QuickDraw : MonoInstance<UI_QuickDraw>,UIBase
 	}
 	public void ShowShootingSuccess ()					// "成功"
 	{
-		uiTouchResult.PlayAppearAni("Fire", 1.0f);	
+		uiTouchResult.PlayAppearAni("Success", 1.0f);	
 	}
 	public void ShowShootingFailed ()					// ”失败“
 	{

@@ -172,7 +172,10 @@ public class UI_QuickDrawGameOver : MonoBehaviour
         // The special mission data is only updated when a MissionCtrl instance exists.
         if (MissionCtrl.GetInstance() != null)
         {
-            MissionCtrl.GetInstance().m_dMissionSpecialData.AddWinGoldNumber(QuickDrawCtrl.winNumber);
+            if (uiQuickDraw.GetBetType() == PriceType.Gold)
+            {
+                MissionCtrl.GetInstance().m_dMissionSpecialData.AddWinGoldNumber(QuickDrawCtrl.winNumber);
+            }
             MissionCtrl.GetInstance().m_dMissionSpecialData.AddFinishRound(1, false);
         }
 		

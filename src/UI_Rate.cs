@@ -44,13 +44,13 @@ public class UI_Rate : MonoInstance<UI_Rate>, UIBase
     }
     public void EnableButtons()
     {
-        buttonBack.enabled = true;
-        buttonRate.enabled = true;
+        buttonBack.isEnabled = true;
+        buttonRate.isEnabled = true;
     }
     public void DisableButtons()
     {
-        buttonBack.enabled = false;
-        buttonRate.enabled = false;
+        buttonBack.isEnabled = false;
+        buttonRate.isEnabled = false;
     }
     public void KeyEscapeClicked()
     {

@@ -182,7 +182,7 @@ public class UI_ReplayMission : MonoInstance<UI_ReplayMission>, UIBase
 	//return Ture : show replay of main mission
 	public bool ShouldShowMainMissionReplay()
 	{
-		if (GameDataSave.ReceivedCurMissionBranch || GameDataSave.ReceivedCurMissionBranch)
+		if (GameDataSave.ReceivedCurMissionMain || GameDataSave.ReceivedCurMissionBranch)
 			return false;
 		
         //上一关是主线教程

@@ -166,8 +166,11 @@ public class UI_ShootPracticeGameOver : MonoBehaviour
 
         if (MissionCtrl.GetInstance() != null)
         {
-            MissionCtrl.GetInstance().m_dMissionSpecialData.AddWinGoldNumber(
-                ShootPracticeCtrl.winNumber);
+            if (uiShootPractice.GetBetType() == PriceType.Gold)
+            {
+                MissionCtrl.GetInstance().m_dMissionSpecialData.AddWinGoldNumber(
+                    ShootPracticeCtrl.winNumber);
+            }
             MissionCtrl.GetInstance().m_dMissionSpecialData.AddFinishRound(
                 ShootPracticeCtrl.currentRound,
                 true);

@@ -248,8 +248,11 @@ public class UI_TwentyOneGameOver : MonoBehaviour {
 
         if (MissionCtrl.GetInstance() != null)
         {
-            // Records this round's winnings and one finished round.
-            MissionCtrl.GetInstance().m_dMissionSpecialData.AddWinGoldNumber(TwentyOneCtrl.WinNumber);
+            // Records this round's gold winnings and one finished round.
+            if (uiTwentyOne.GetBetType() == PriceType.Gold)
+            {
+                MissionCtrl.GetInstance().m_dMissionSpecialData.AddWinGoldNumber(TwentyOneCtrl.WinNumber);
+            }
             MissionCtrl.GetInstance().m_dMissionSpecialData.AddFinishRound(1, false);
         }
 
