@@ -52,15 +52,7 @@ public class UI_TwentyOne : MonoInstance<UI_TwentyOne>, UIBase
     [HideInInspector]
     public UIToPara uiPara = new UIToPara();
 
-    private bool buttonEnable = true;
     private bool hasSetScale = false;
-
-    // Update is called once per frame
-    void Update()
-    {
-        if (!buttonEnable)
-            return;
-    }
 
     public void Show(object param)
     {
@@ -141,14 +133,12 @@ public class UI_TwentyOne : MonoInstance<UI_TwentyOne>, UIBase
 
     public void EnableButtons()
     {
-        buttonEnable = true;
         uiEnter.EnableButtons();
         uiPlaying.EnableButtons();
     }
 
     public void DisableButtons()
     {
-        buttonEnable = false;
         uiEnter.DisableButtons();
         uiPlaying.DisableButtons();
     }
