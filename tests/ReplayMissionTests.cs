@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 using Xunit;
 
-/// <summary>Area D1: the replay-mission list (main, side and daily tabs), its tutorial and its closing.</summary>
-public class D1Tests
+/// <summary>The replay-mission list (main, side and daily tabs), its tutorial and its closing.</summary>
+public class ReplayMissionTests
 {
     const string Open = "click uiPlayingUI/buttonMission";
 

@@ -1,6 +1,6 @@
-/// <summary>Area F (twenty-one): the inspector wiring of the bet panel's scroll bar, and the double's cost
+/// <summary>Twenty-one: the inspector wiring of the bet panel's scroll bar, and the double's cost
 /// label and icon inside the doubleCost object that the action panel hides with the double button.</summary>
-public static class FWiring
+public static class TwentyOneWiring
 {
     public static void Wire()
     {

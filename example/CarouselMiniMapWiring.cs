@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Area G in the game scene: the HUD's weapon carousel (five slots on a list inside a clipped, scrolling
+/// The game scene's HUD weapon carousel (five slots on a list inside a clipped, scrolling
 /// panel) and the minimap (map and icon controllers, a hint prefab per hint type).
 /// </summary>
-public static class GWiring
+public static class CarouselMiniMapWiring
 {
     static readonly string[] Hints = { "MissionMainPos", "MissionBranchPos", "EnemyPos", "DropItemPos", "ArrivePos",
         "ShootPractice", "Dart", "QuickDraw", "TwentyOne", "RideHorse" };

@@ -2,11 +2,11 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Area C, the mission dialogs: the reward items and stars of the mission-relate prefab, and the parts
+/// The mission dialogs: the reward items and stars of the mission-relate prefab, and the parts
 /// an inspector would have nested (a challenge's icon and text inside its row, each button row inside
 /// its group) and the label texts it would hold.
 /// </summary>
-public static class CWiring
+public static class MissionWiring
 {
     public static void Wire()
     {

@@ -1,11 +1,11 @@
 using UnityEngine;
 
 /// <summary>
-/// Area D1, the replay-mission list: its item prefab, the item list empty at first, and the scroll view
+/// The replay-mission list: its item prefab, the item list empty at first, and the scroll view
 /// as the prefab holds it: a vertical view 250 high on the scroll view's own panel, the grid inside it
 /// with items one under another, 100 apart.
 /// </summary>
-public static class D1Wiring
+public static class ReplayMissionWiring
 {
     public static void Wire()
     {

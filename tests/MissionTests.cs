@@ -1,7 +1,7 @@
 using Xunit;
 
-/// <summary>Area C: the mission dialogs (accept, success, failed, give up) and the mission control under them.</summary>
-public class CTests
+/// <summary>The mission dialogs (accept, success, failed, give up) and the mission control under them.</summary>
+public class MissionTests
 {
     static string Open(string window, string type = "Main", int id = 0)
     {
