@@ -156,104 +156,104 @@ public class UI_MissionAccept : MonoBehaviour
         switch (missionUnlockType)
         {
             case MissionUnlockType.Main:
-                MissionMainOriData data = MissionMainLoader.GetMissionOriData(missionID);
+                MissionMainOriData mainOriData = MissionMainLoader.GetMissionOriData(missionID);
                 MissionMainRealData mainRealData = MissionMainLoader.GetMissionMainRealData(missionID);
                 //Normal
                 if (mainRealData.hasFinished)
                 {
-                    if (data.replay_ID1 >= 0)
+                    if (mainOriData.replay_ID1 >= 0)
                     {
-                        normalRewardIDList.Add(data.replay_ID1);
-                        normalRewardNumList.Add(data.replay_num1);
+                        normalRewardIDList.Add(mainOriData.replay_ID1);
+                        normalRewardNumList.Add(mainOriData.replay_num1);
                     }
-                    if (data.replay_ID2 >= 0)
+                    if (mainOriData.replay_ID2 >= 0)
                     {
-                        normalRewardIDList.Add(data.replay_ID2);
-                        normalRewardNumList.Add(data.replay_num2);
+                        normalRewardIDList.Add(mainOriData.replay_ID2);
+                        normalRewardNumList.Add(mainOriData.replay_num2);
                     }
                 }
                 else
                 {
-                    if (data.reward_ID1 >= 0)
+                    if (mainOriData.reward_ID1 >= 0)
                     {
-                        normalRewardIDList.Add(data.reward_ID1);
-                        normalRewardNumList.Add(data.reward_num1);
+                        normalRewardIDList.Add(mainOriData.reward_ID1);
+                        normalRewardNumList.Add(mainOriData.reward_num1);
                     }
-                    if (data.reward_ID2 >= 0)
+                    if (mainOriData.reward_ID2 >= 0)
                     {
-                        normalRewardIDList.Add(data.reward_ID2);
-                        normalRewardNumList.Add(data.reward_num2);
+                        normalRewardIDList.Add(mainOriData.reward_ID2);
+                        normalRewardNumList.Add(mainOriData.reward_num2);
                     }
-                    if (data.reward_ID3 >= 0)
+                    if (mainOriData.reward_ID3 >= 0)
                     {
-                        normalRewardIDList.Add(data.reward_ID3);
-                        normalRewardNumList.Add(data.reward_num3);
+                        normalRewardIDList.Add(mainOriData.reward_ID3);
+                        normalRewardNumList.Add(mainOriData.reward_num3);
                     }
                 }
 
                 //Special
-                if ((int)data.specialMission01 != 0 && !mainRealData.hasFinishedSpecial1)
+                if (mainOriData.specialMission01 != SpecialMission.None && !mainRealData.hasFinishedSpecial1)
                 {
-                    extraRewardIDList.Add(data.special_ID1);
-                    extraRewardNumList.Add(data.special_num1);
+                    extraRewardIDList.Add(mainOriData.special_ID1);
+                    extraRewardNumList.Add(mainOriData.special_num1);
 					labelExtra1.text = MissionString.SpecialMissionMainDescibe1[missionID];
                 }
                 else { ExtraDescibe1.SetActiveRecursively(false); }
-                if ((int)data.specialMission02 != 0 && !mainRealData.hasFinishedSpecial2)
+                if (mainOriData.specialMission02 != SpecialMission.None && !mainRealData.hasFinishedSpecial2)
                 {
-                    extraRewardIDList.Add(data.special_ID2);
-                    extraRewardNumList.Add(data.special_num2);
+                    extraRewardIDList.Add(mainOriData.special_ID2);
+                    extraRewardNumList.Add(mainOriData.special_num2);
 					labelExtra2.text = MissionString.SpecialMissionMainDescibe2[missionID];
                 }
                 else { ExtraDescibe2.SetActiveRecursively(false); }
                 break;
             case MissionUnlockType.Branch:
-                MissionBranchOriData data0 = MissionBranchLoader.GetMissionBranchOriData(missionID);
+                MissionBranchOriData branchOriData = MissionBranchLoader.GetMissionBranchOriData(missionID);
                 MissionBranchRealData branchRealData = MissionBranchLoader.GetMissionBranchRealData(missionID);
                 //Normal
                 if (branchRealData.hasFinished)
                 {
-                    if (data0.replay_ID1 >= 0)
+                    if (branchOriData.replay_ID1 >= 0)
                     {
-                        normalRewardIDList.Add(data0.replay_ID1);
-                        normalRewardNumList.Add(data0.replay_num1);
+                        normalRewardIDList.Add(branchOriData.replay_ID1);
+                        normalRewardNumList.Add(branchOriData.replay_num1);
                     }
-                    if (data0.replay_ID2 >= 0)
+                    if (branchOriData.replay_ID2 >= 0)
                     {
-                        normalRewardIDList.Add(data0.replay_ID2);
-                        normalRewardNumList.Add(data0.replay_num2);
+                        normalRewardIDList.Add(branchOriData.replay_ID2);
+                        normalRewardNumList.Add(branchOriData.replay_num2);
                     }
                 }
                 else
                 {
-                    if (data0.reward_ID1 >= 0)
+                    if (branchOriData.reward_ID1 >= 0)
                     {
-                        normalRewardIDList.Add(data0.reward_ID1);
-                        normalRewardNumList.Add(data0.reward_num1);
+                        normalRewardIDList.Add(branchOriData.reward_ID1);
+                        normalRewardNumList.Add(branchOriData.reward_num1);
                     }
-                    if (data0.reward_ID2 >= 0)
+                    if (branchOriData.reward_ID2 >= 0)
                     {
-                        normalRewardIDList.Add(data0.reward_ID2);
-                        normalRewardNumList.Add(data0.reward_num2);
+                        normalRewardIDList.Add(branchOriData.reward_ID2);
+                        normalRewardNumList.Add(branchOriData.reward_num2);
                     }
-                    if (data0.reward_ID3 >= 0)
+                    if (branchOriData.reward_ID3 >= 0)
                     {
-                        normalRewardIDList.Add(data0.reward_ID3);
-                        normalRewardNumList.Add(data0.reward_num3);
+                        normalRewardIDList.Add(branchOriData.reward_ID3);
+                        normalRewardNumList.Add(branchOriData.reward_num3);
                     }
                 }
                 //Special
-                if ((int)data0.specialMission01 != 0 && !branchRealData.hasFinishedSpecial1)
+                if (branchOriData.specialMission01 != SpecialMission.None && !branchRealData.hasFinishedSpecial1)
                 {
-                    extraRewardIDList.Add(data0.special_ID1);
-                    extraRewardNumList.Add(data0.special_num1);
+                    extraRewardIDList.Add(branchOriData.special_ID1);
+                    extraRewardNumList.Add(branchOriData.special_num1);
 					labelExtra1.text = MissionString.SpecialMissionBranchDescibe1[missionID];
                 }
                 else { ExtraDescibe1.SetActiveRecursively(false); }
-                if ((int)data0.specialMission02 != 0 && !branchRealData.hasFinishedSpecial2)
+                if (branchOriData.specialMission02 != SpecialMission.None && !branchRealData.hasFinishedSpecial2)
                 {
-                    extraRewardIDList.Add(data0.special_ID2);
-                    extraRewardNumList.Add(data0.special_num2);
+                    extraRewardIDList.Add(branchOriData.special_ID2);
+                    extraRewardNumList.Add(branchOriData.special_num2);
 					labelExtra2.text = MissionString.SpecialMissionBranchDescibe2[missionID];
 				}
                 else { ExtraDescibe2.SetActiveRecursively(false); }

@@ -428,13 +428,13 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase
 		switch(missionType)
 		{
 		case MissionUnlockType.Main:
-			MissionMainOriData threeValueMain = MissionMainLoader.GetMissionOriData(missionID);
-			MissionMainRealData dataMain = MissionMainLoader.GetMissionMainRealData(missionID);
-			if (threeValueMain.specialMission01 != SpecialMission.None)
+			MissionMainOriData mainOriData = MissionMainLoader.GetMissionOriData(missionID);
+			MissionMainRealData mainRealData = MissionMainLoader.GetMissionMainRealData(missionID);
+			if (mainOriData.specialMission01 != SpecialMission.None)
 			{
 				// Shows an objective as done if it was saved as finished or if
 				// CheckSpecialFinished reports it met now.
-				if (dataMain.hasFinishedSpecial1 || MissionCtrl.GetInstance().CheckSpecialFinished(threeValueMain.specialMission01, threeValueMain.special_01_para, true))
+				if (mainRealData.hasFinishedSpecial1 || MissionCtrl.GetInstance().CheckSpecialFinished(mainOriData.specialMission01, mainOriData.special_01_para, true))
 				{
 					spriteExtra1.spriteName = MyString.SpecMisFinishedUIname;
 				}
@@ -447,9 +447,9 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase
 			{
 				spriteExtra1.spriteName = MyString.SpecMisNoHaveUIname;
 			}
-			if (threeValueMain.specialMission02 != SpecialMission.None)
+			if (mainOriData.specialMission02 != SpecialMission.None)
 			{
-				if (dataMain.hasFinishedSpecial2 || MissionCtrl.GetInstance().CheckSpecialFinished(threeValueMain.specialMission02, threeValueMain.special_02_para, true))
+				if (mainRealData.hasFinishedSpecial2 || MissionCtrl.GetInstance().CheckSpecialFinished(mainOriData.specialMission02, mainOriData.special_02_para, true))
 				{
 					spriteExtra2.spriteName = MyString.SpecMisFinishedUIname;
 				}
@@ -466,11 +466,11 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase
 			labelExtra2.text = MissionString.SpecialMissionMainDescibe2[missionID];
 			break;
 		case MissionUnlockType.Branch:
-			MissionBranchOriData threeValueBranch = MissionBranchLoader.GetMissionBranchOriData(missionID);
-			MissionBranchRealData dataBranch = MissionBranchLoader.GetMissionBranchRealData(missionID);
-			if (threeValueBranch.specialMission01 != SpecialMission.None)
+			MissionBranchOriData branchOriData = MissionBranchLoader.GetMissionBranchOriData(missionID);
+			MissionBranchRealData branchRealData = MissionBranchLoader.GetMissionBranchRealData(missionID);
+			if (branchOriData.specialMission01 != SpecialMission.None)
 			{
-				if (dataBranch.hasFinishedSpecial1 || MissionCtrl.GetInstance().CheckSpecialFinished(threeValueBranch.specialMission01, threeValueBranch.special_01_para, true))
+				if (branchRealData.hasFinishedSpecial1 || MissionCtrl.GetInstance().CheckSpecialFinished(branchOriData.specialMission01, branchOriData.special_01_para, true))
 				{
 					spriteExtra1.spriteName = MyString.SpecMisFinishedUIname;
 				}
@@ -483,9 +483,9 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase
 			{
 				spriteExtra1.spriteName = MyString.SpecMisNoHaveUIname;
 			}
-			if (threeValueBranch.specialMission02 != SpecialMission.None)
+			if (branchOriData.specialMission02 != SpecialMission.None)
 			{
-				if (dataBranch.hasFinishedSpecial2 || MissionCtrl.GetInstance().CheckSpecialFinished(threeValueBranch.specialMission02, threeValueBranch.special_02_para, true))
+				if (branchRealData.hasFinishedSpecial2 || MissionCtrl.GetInstance().CheckSpecialFinished(branchOriData.specialMission02, branchOriData.special_02_para, true))
 				{
 					spriteExtra2.spriteName = MyString.SpecMisFinishedUIname;
 				}
@@ -543,7 +543,7 @@ public class UI_MissionFailed : MonoInstance<UI_MissionFailed>, UIBase
 	{
 		// Greys the button right away. It turns on again only when a later poll finds an ad ready.
 		SetUnityAdsButtonState(false);
-		if(gameObject.active == true)	//if no check here, it will bring out some bugs, for eg, you play mission which needs free watching ads to unlock, than click return button to back this window, then you will be continue mission unexpected one
+		if(gameObject.active)	//if no check here, it will bring out some bugs, for eg, you play mission which needs free watching ads to unlock, than click return button to back this window, then you will be continue mission unexpected one
 			ContinueMission(true);
 	}
 	

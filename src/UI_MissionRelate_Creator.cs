@@ -17,16 +17,16 @@ public class UI_MissionRelate_Creator : MonoBehaviour, UIBase {
       // 创建UI，如果单例不存在
       gameObject.active = true;
       if(MonoInstance<UI_MissionRelate>.instance == null) {
-        int num = transform.childCount;
-        bool flag = false;
-        for(int i = 0; i < num; i++) {
+        int childCount = transform.childCount;
+        bool hasIt = false;
+        for(int i = 0; i < childCount; i++) {
           if(transform.GetChild(i).name.Equals(prefabName)) {
-            flag = true;
+            hasIt = true;
             MonoInstance<UI_MissionRelate>.instance = transform.GetChild(i).GetComponent<UI_MissionRelate>();
             break;
           }
         }
-        if(!flag) {
+        if(!hasIt) {
           creator.createUI(transform, "UIPrefab/" + prefabName);
         }
       }

@@ -49,7 +49,7 @@ public class UI_MissionSuccess : MonoInstance<UI_MissionSuccess>, UIBase {
 
     Debug.Log("+++ UI_MissionSuccess.Show()");
     uiMissionRelate = uiParent;
-    base.gameObject.SetActiveRecursively(true);
+    gameObject.SetActiveRecursively(true);
 
     // 默认主线
     missionType = MissionUnlockType.Main;
@@ -145,7 +145,7 @@ public class UI_MissionSuccess : MonoInstance<UI_MissionSuccess>, UIBase {
   }
 
   public void AnimationOutFinished() {
-    base.gameObject.SetActiveRecursively(false);
+    gameObject.SetActiveRecursively(false);
   }
 
   public void EnableButtons() {
@@ -186,7 +186,7 @@ public class UI_MissionSuccess : MonoInstance<UI_MissionSuccess>, UIBase {
       // 初始化下一个任务
       MissionCtrl.GetInstance().InitNextMission();
       this.Hide();
-    } else if(null != (button = buttonReplay.gameObject)) {
+    } else if(button == buttonReplay.gameObject) {
       AudioController.GetInstance().PlaySound(AudioName.ui_button_normal, 1f);
       MissionCtrl.GetInstance().ReplayMission(missionType, missionID);
       this.Hide();

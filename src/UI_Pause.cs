@@ -58,7 +58,7 @@ public class UI_Pause : MonoInstance<UI_Pause>, UIBase {
       hasSetScale = true;
     }
 
-    base.gameObject.SetActiveRecursively(true);
+    gameObject.SetActiveRecursively(true);
 
     // A null param keeps the caller stored from the previous Show.
     if(param != null) {
@@ -99,7 +99,7 @@ public class UI_Pause : MonoInstance<UI_Pause>, UIBase {
   /// Stays true until the hide animation finishes and deactivates the object.
   /// </summary>
   public bool IsShowing() {
-    return base.gameObject.active;
+    return gameObject.active;
   }
 
   public void Hide(object param) {
@@ -144,7 +144,7 @@ public class UI_Pause : MonoInstance<UI_Pause>, UIBase {
   }
 
   public void AnimationOutFinished() {
-    base.gameObject.SetActiveRecursively(false);
+    gameObject.SetActiveRecursively(false);
   }
 
   public void EnableButtons() {
