@@ -54,9 +54,9 @@ public class UI_TwentyOneBet : MonoBehaviour {
        }
 	}
 
-   public void Show(UI_TwentyOnePlaying _uiSP)
+   public void Show(UI_TwentyOnePlaying _uiPlaying)
    {
-       uiPlaying = _uiSP;
+       uiPlaying = _uiPlaying;
        gameObject.SetActiveRecursively(true);
 
        // On such phones the range becomes 50 to 500 in steps of 50, and the stake is reset to 50.

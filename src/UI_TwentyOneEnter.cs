@@ -29,9 +29,9 @@ public class UI_TwentyOneEnter : MonoBehaviour
         UIEventListener.Get(buttonPlay.gameObject).onClick = ButtonOnClicked;
     }
 
-    public void Show(UI_TwentyOne _uiSP)
+    public void Show(UI_TwentyOne _uiTwentyOne)
     {
-        uiTwentyOne = _uiSP;
+        uiTwentyOne = _uiTwentyOne;
         gameObject.SetActiveRecursively(true);
         EnableButtons();
 

@@ -20,7 +20,7 @@ public class UI_TwentyOneGameOver : MonoBehaviour {
     public static int TwentyOnFinishedTimesForAds = 0;
 
     public UI_AnimationCtrl uiAnimationCtrl;
-    private UI_TwentyOnePlaying uiTwentyOne;
+    private UI_TwentyOnePlaying uiPlaying;
 
     private bool buttonEnable = true;
     public UIButton buttonLeave;
@@ -46,10 +46,10 @@ public class UI_TwentyOneGameOver : MonoBehaviour {
         UIEventListener.Get(buttonRetry.gameObject).onClick = ButtonOnClicked;
 	}
 
-    public void Show(UI_TwentyOnePlaying _uiSP)
+    public void Show(UI_TwentyOnePlaying _uiPlaying)
     {
         AdVedioCallBack.Instance.ShowDelayFullScreen("12");
-        uiTwentyOne = _uiSP;
+        uiPlaying = _uiPlaying;
         gameObject.SetActiveRecursively(true);
 
         UpdateState();
@@ -204,7 +204,7 @@ public class UI_TwentyOneGameOver : MonoBehaviour {
 
         UI_Manage.GetInstance().uiCommon.uiBackMoneyBlood.UpdateMoney();
 
-        switch (uiTwentyOne.GetBetType())
+        switch (uiPlaying.GetBetType())
         {
             case PriceType.Gem:
                 {
@@ -249,7 +249,7 @@ public class UI_TwentyOneGameOver : MonoBehaviour {
         if (MissionCtrl.GetInstance() != null)
         {
             // Records this round's gold winnings and one finished round.
-            if (uiTwentyOne.GetBetType() == PriceType.Gold)
+            if (uiPlaying.GetBetType() == PriceType.Gold)
             {
                 MissionCtrl.GetInstance().m_dMissionSpecialData.AddWinGoldNumber(TwentyOneCtrl.WinNumber);
             }

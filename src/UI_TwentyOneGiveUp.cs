@@ -12,7 +12,7 @@ public class UI_TwentyOneGiveUp : MonoBehaviour
     /// <summary>
     /// Set by Show. Both buttons call into it, so Show must run before any click.
     /// </summary>
-    private UI_TwentyOnePlaying uiShooting;
+    private UI_TwentyOnePlaying uiPlaying;
 
     public UIButton buttonYes;
     public UIButton buttonNo;
@@ -24,10 +24,10 @@ public class UI_TwentyOneGiveUp : MonoBehaviour
         UIEventListener.Get(buttonNo.gameObject).onClick = ButtonOnClicked;
 	}
 
-    public void Show(UI_TwentyOnePlaying _uiSP)
+    public void Show(UI_TwentyOnePlaying _uiPlaying)
     {
         AdVedioCallBack.Instance.ShowDelayFullScreen("27");
-        uiShooting = _uiSP;
+        uiPlaying = _uiPlaying;
         gameObject.SetActiveRecursively(true);
         EnableButtons();
         uiAnimationCtrl.Show(UIAnimationType.Alpha_Scale, null, AnimationOutFinished);
@@ -80,13 +80,13 @@ public class UI_TwentyOneGiveUp : MonoBehaviour
         {
             AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 
-            uiShooting.UIGiveUpButton(SelectedButton.Yes);
+            uiPlaying.UIGiveUpButton(SelectedButton.Yes);
         }
         else if (button == buttonNo.gameObject)
         {
             AudioController.GetInstance().PlaySound(AudioName.ui_button_normal);
 
-            uiShooting.UIGiveUpButton(SelectedButton.No);
+            uiPlaying.UIGiveUpButton(SelectedButton.No);
         }
     }
 }

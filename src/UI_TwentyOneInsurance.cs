@@ -2,14 +2,14 @@
  * Insurance offer shown during a round. It costs half the stake, in the stake's currency. On the
  * first Show ever, it also opens the hints popup and records that in saved data. Yes charges the
  * cost, refreshes the money bar and sends InsuranceYes to the player controller. If funds are
- * short, it opens the matching top-up through uiShooting.uiTwentyOne and sends nothing. No sends
+ * short, it opens the matching top-up through uiPlaying.uiTwentyOne and sends nothing. No sends
  * InsuranceNo and charges nothing.
  */
 using UnityEngine;
 
 public class UI_TwentyOneInsurance : MonoBehaviour {
 
-    private UI_TwentyOnePlaying uiShooting;
+    private UI_TwentyOnePlaying uiPlaying;
     public UI_TwentyOneInsuranceHints uiInsuranceHints;
 
     public UIButton buttonYes;
@@ -25,9 +25,9 @@ public class UI_TwentyOneInsurance : MonoBehaviour {
         UIEventListener.Get(buttonNo.gameObject).onClick = ButtonOnClicked;
     }
 
-    public void Show(UI_TwentyOnePlaying _uiSP)
+    public void Show(UI_TwentyOnePlaying _uiPlaying)
     {
-        uiShooting = _uiSP;
+        uiPlaying = _uiPlaying;
         gameObject.SetActiveRecursively(true);
         EnableButtons();
 
@@ -89,7 +89,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour {
         int needStorage = TwentyOneCtrl.BetNumber / 2;
 
         // Deduct money
-        switch (uiShooting.GetBetType())
+        switch (uiPlaying.GetBetType())
         {
             case PriceType.Gem:
                 {
@@ -97,7 +97,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour {
 
                     if (hasStorage < needStorage)
                     {
-                        uiShooting.uiTwentyOne.CommonButtonClicked(UICommonButtons.GemAdd);
+                        uiPlaying.uiTwentyOne.CommonButtonClicked(UICommonButtons.GemAdd);
 
                         // Returns without a message, so the panel stays open after the top-up
                         // screen opens.
@@ -113,7 +113,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour {
 
                     if (hasStorage < needStorage)
                     {
-                        uiShooting.uiTwentyOne.CommonButtonClicked(UICommonButtons.GoldAdd);
+                        uiPlaying.uiTwentyOne.CommonButtonClicked(UICommonButtons.GoldAdd);
 
                         return;
                     }
@@ -132,7 +132,7 @@ public class UI_TwentyOneInsurance : MonoBehaviour {
     {
         lCost.text = (TwentyOneCtrl.BetNumber / 2).ToString();
 
-        switch (uiShooting.GetBetType())
+        switch (uiPlaying.GetBetType())
         {
             case PriceType.Gem:
                 {

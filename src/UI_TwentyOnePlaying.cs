@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class UI_TwentyOnePlaying : MonoBehaviour
 {
-    private TwentyOneWindows showWhich;
-
     [HideInInspector]
     public UI_TwentyOne uiTwentyOne;
 
@@ -42,12 +40,11 @@ public class UI_TwentyOnePlaying : MonoBehaviour
     /// earlier hand stays on screen. Only Playing_Bet brings a panel back (the bet panel); any
     /// other value leaves all sub-panels hidden until SetWindowState is called.
     /// </summary>
-    public void Show(UI_TwentyOne _uiSP, TwentyOneWindows _showWhich)
+    public void Show(UI_TwentyOne _uiTwentyOne, TwentyOneWindows _showWhich)
     {
         GameCtrl.SetTimeScale(1f);
 
-        uiTwentyOne = _uiSP;
-        showWhich = _showWhich;
+        uiTwentyOne = _uiTwentyOne;
 
         gameObject.SetActiveRecursively(true);
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class UI_TwentyOnePlaying_HSD : MonoBehaviour
 {
-    private UI_TwentyOnePlaying uiShooting;
+    private UI_TwentyOnePlaying uiPlaying;
 
     public UIButton buttonStand;
     public UIButton buttonHit;
@@ -38,9 +38,9 @@ public class UI_TwentyOnePlaying_HSD : MonoBehaviour
     /// ShowHSD shows all three buttons and the double cost. ShowHS drops double, and ShowS leaves
     /// only stand.
     /// </summary>
-    public void Show(UI_TwentyOnePlaying _uiSP, TwentyOneWindowState state)
+    public void Show(UI_TwentyOnePlaying _uiPlaying, TwentyOneWindowState state)
     {
-        uiShooting = _uiSP;
+        uiPlaying = _uiPlaying;
 
         // The recursive activation also brings back buttons that an earlier ShowHS or ShowS hid,
         // so ShowHSD needs no extra step to restore them.
@@ -131,7 +131,7 @@ public class UI_TwentyOnePlaying_HSD : MonoBehaviour
         int bet = TwentyOneCtrl.BetNumber;
         int haveCost = 0;
 
-        switch (uiShooting.GetBetType())
+        switch (uiPlaying.GetBetType())
         {
             case PriceType.Gem:
                 {
@@ -142,7 +142,7 @@ public class UI_TwentyOnePlaying_HSD : MonoBehaviour
                     {
                         // When funds are short, the store opens through the table window. The
                         // early return leaves the stake unchanged and sends no double message.
-                        uiShooting.uiTwentyOne.CommonButtonClicked(UICommonButtons.GemAdd);
+                        uiPlaying.uiTwentyOne.CommonButtonClicked(UICommonButtons.GemAdd);
 
                         return;
                     }
@@ -158,7 +158,7 @@ public class UI_TwentyOnePlaying_HSD : MonoBehaviour
                     haveCost = GameDataSave.Gold;
                     if (haveCost < bet)
                     {
-                        uiShooting.uiTwentyOne.CommonButtonClicked(UICommonButtons.GoldAdd);
+                        uiPlaying.uiTwentyOne.CommonButtonClicked(UICommonButtons.GoldAdd);
                         return;
                     }
                     else
@@ -186,7 +186,7 @@ public class UI_TwentyOnePlaying_HSD : MonoBehaviour
     {
         lCost.text = TwentyOneCtrl.BetNumber.ToString();
 
-        switch (uiShooting.GetBetType())
+        switch (uiPlaying.GetBetType())
         {
             case PriceType.Gem:
                 {

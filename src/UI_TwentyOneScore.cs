@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class UI_TwentyOneScore : MonoBehaviour
 {
-    private UI_TwentyOnePlaying uiShooting;
+    private UI_TwentyOnePlaying uiPlaying;
 
     public UILabel lPlayerScore;
     public UILabel lDealerScore;
 
-    public void Show(UI_TwentyOnePlaying _uiSP)
+    public void Show(UI_TwentyOnePlaying _uiPlaying)
     {
-        uiShooting = _uiSP;
+        uiPlaying = _uiPlaying;
 
         gameObject.SetActiveRecursively(true);
 
