@@ -39,11 +39,11 @@ public class UI_QuickDrawEnter : MonoBehaviour
 		UIEventListener.Get(buttonAdd.gameObject).onClick = ButtonOnClicked;
 	}
 
-	public void Show (UI_QuickDraw _uiSP)
+	public void Show (UI_QuickDraw _uiQuickDraw)
 	{
 		GameCtrl.SetTimeScale (0);
 		
-		uiQuickDraw	= _uiSP;
+		uiQuickDraw	= _uiQuickDraw;
 		
 		gameObject.SetActiveRecursively(true);
 		

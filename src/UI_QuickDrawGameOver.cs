@@ -43,7 +43,7 @@ public class UI_QuickDrawGameOver : MonoBehaviour
 		}	
 	}
 	
-	public void Show (UI_QuickDraw _uiSP)
+	public void Show (UI_QuickDraw _uiQuickDraw)
 	{
 		// Requests a delayed full-screen ad on every Show, independent of the counter check below.
 		AdVedioCallBack.Instance.ShowDelayFullScreen("12");
@@ -51,7 +51,7 @@ public class UI_QuickDrawGameOver : MonoBehaviour
 		// 时间暂停
 		GameCtrl.SetTimeScale (0);
 
-		uiQuickDraw	= _uiSP;
+		uiQuickDraw	= _uiQuickDraw;
 		
 		gameObject.SetActiveRecursively(true);
 		

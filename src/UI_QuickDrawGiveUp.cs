@@ -12,13 +12,13 @@ public class UI_QuickDrawGiveUp : MonoBehaviour
         UIEventListener.Get(buttonYes.gameObject).onClick = ButtonOnClicked;
         UIEventListener.Get(buttonNo.gameObject).onClick = ButtonOnClicked;
 	}
-    public void Show(UI_QuickDrawShooting _uiSP)
+    public void Show(UI_QuickDrawShooting _uiShooting)
     {
         // Pauses the duel while the dialog is open. Both answers in
         // UI_QuickDrawShooting.UIGiveUpButton set the time scale back to 1.
         AdVedioCallBack.Instance.ShowDelayFullScreen("27");
         GameCtrl.SetTimeScale(0f);
-        this.uiShooting = _uiSP;
+        this.uiShooting = _uiShooting;
         gameObject.SetActiveRecursively(true);
         EnableButtons();
         uiAnimationCtrl.Show(UIAnimationType.Alpha_Scale, null, AnimationOutFinished);

@@ -29,11 +29,11 @@ public class UI_QuickDrawShooting : MonoBehaviour
             return;
         }
     }
-    public void Show(UI_QuickDraw _uiSP)
+    public void Show(UI_QuickDraw _uiQuickDraw)
     {
         // Resets the time scale in case the give-up dialog left it at 0.
         GameCtrl.SetTimeScale(1f);
-        this.uiQuickDraw = _uiSP;
+        this.uiQuickDraw = _uiQuickDraw;
         gameObject.SetActiveRecursively(true);
         UpdateShowingState();
         EnableButtons();

@@ -112,8 +112,7 @@ public class UI_ShootPracticeEnter : MonoBehaviour
             UI_Manage.GetInstance().uiCommon.Hide(UICommonType.Coin_Gem);
 
             // Only a PlayingUI caller gets its common bar and buttons restored on Back.
-            UIWindows uiWin = uiShootPractice.uiPara.whichCallMe;
-            switch (uiWin)
+            switch (uiShootPractice.uiPara.whichCallMe)
             {
                 case UIWindows.PlayingUI:
                     UI_Manage.GetInstance().uiPlayingUICreator.ShowUICommon();

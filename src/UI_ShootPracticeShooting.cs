@@ -166,8 +166,8 @@ public class UI_ShootPracticeShooting : MonoBehaviour
         // 2, and 0.05 or a negative value gives 0.
         timeLeft = (timeLeft < 0) ? 0.001f : timeLeft;
         int time = (int)(timeLeft);
-        int tmpTime = timeLeft - time > 0.1f ? 1 : 0;
-        time += tmpTime;
+        int roundUp = timeLeft - time > 0.1f ? 1 : 0;
+        time += roundUp;
         lTimeLeft.text = time.ToString();
 
         // Time over is reported on every refresh that shows 0, until the refresh is disabled.

@@ -106,7 +106,7 @@ using UnityEngine;
     {
         if (MonoInstance<UI_ShootPractice>.instance != null)
         {
-            MonoInstance <UI_ShootPractice>.instance.ResetRoundTimeLeft(time);
+            MonoInstance<UI_ShootPractice>.instance.ResetRoundTimeLeft(time);
         }
     }
 
