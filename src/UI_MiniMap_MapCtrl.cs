@@ -10,7 +10,7 @@ public class UI_MiniMap_MapCtrl : MonoBehaviour
     public Transform PlayerIcon;
     private Transform PlayerTrans;
 
-    private Quaternion PlayerRotation;
+    private Quaternion PlayerCorrectRotation;
 
     /// <summary>
     /// Either reference may be null; that part of the update is then skipped.
@@ -24,9 +24,9 @@ public class UI_MiniMap_MapCtrl : MonoBehaviour
         //玩家移动方向
         if (PlayerTrans != null)
         {
-            // PlayerRotation is a correction applied on top of the player's world rotation before
+            // PlayerCorrectRotation is applied on top of the player's world rotation before
             // its yaw is read.
-            Quaternion rotation = PlayerTrans.rotation * PlayerRotation;
+            Quaternion rotation = PlayerTrans.rotation * PlayerCorrectRotation;
             // Only yaw is used, negated for the icon's Z axis. For example, a yaw of 90 gives a Z
             // of -90.
             PlayerIcon.localRotation = Quaternion.Euler(0.0f, 0.0f, -rotation.eulerAngles.y);
@@ -45,13 +45,13 @@ public class UI_MiniMap_MapCtrl : MonoBehaviour
         targetTransform = miniParam.tragetTransform;
     }
 
-    public void SetPlayerInfo(Transform _targetTrans, Quaternion peopleRotation)
+    public void SetPlayerInfo(Transform _playerTrans, Quaternion _correctRotation)
     {
-        PlayerTrans = _targetTrans;
-        PlayerRotation = peopleRotation;
+        PlayerTrans = _playerTrans;
+        PlayerCorrectRotation = _correctRotation;
     }
 
     public Transform GetPlayerTrans() { return PlayerTrans; }
     
-    public Quaternion GetPlayerCorrectQuaternion() { return PlayerRotation; }
+    public Quaternion GetPlayerCorrectQuaternion() { return PlayerCorrectRotation; }
 }

@@ -43,7 +43,7 @@ public class UI_PlayingUI_WeaponList : MonoBehaviour
 	/// Position of the centered slot in item-size units at the time of the last full repaint.
 	/// InitializeItem subtracts it to map recycled slots back onto weapons.
 	/// </summary>
-	int Realindex;
+	int centerRealIndex;
 	
 	enum ScrolViewMoveDir
 	{
@@ -121,11 +121,9 @@ public class UI_PlayingUI_WeaponList : MonoBehaviour
             weaponType = WeaponType.Knife;
         }
 		
-		UI_PlayingUI_WeaponItem item;
 		for (int i = 0; i < weaponList.Count; i++)
 		{
-			item = weaponList[i];
-			item.SetOnClickListener (uiPlayingWeaponCtrl.uiPlayingUI.ButtonWeaponClicked);
+			weaponList[i].SetOnClickListener (uiPlayingWeaponCtrl.uiPlayingUI.ButtonWeaponClicked);
 		}
         // Recenter runs first so that centeredObject is set when UpdateAllItems searches for it.
         uiCenterOnChild.Recenter();
@@ -161,13 +159,13 @@ public class UI_PlayingUI_WeaponList : MonoBehaviour
         // 找到中央摄像的对象的index
         for (int i = 0; i < weaponList.Count; i++)
         {
-            // If no slot is centered, centerIndex stays 0 and Realindex keeps its previous value.
+            // If no slot is centered, centerIndex stays 0 and centerRealIndex keeps its previous value.
             if (weaponList[i].gameObject == uiCenterOnChild.centeredObject)
             {
                 // 找到了对应的对象
                 centerIndex = i;
-                // Example: itemSize 200 and a centered slot at local x -400 give Realindex -2.
-                Realindex = (uiScrollView.movement == UIScrollView.Movement.Vertical) ? Mathf.RoundToInt(weaponList[i].transform.localPosition.y / uiWrapConent.itemSize) :
+                // Example: itemSize 200 and a centered slot at local x -400 give centerRealIndex -2.
+                centerRealIndex = (uiScrollView.movement == UIScrollView.Movement.Vertical) ? Mathf.RoundToInt(weaponList[i].transform.localPosition.y / uiWrapConent.itemSize) :
                     Mathf.RoundToInt(weaponList[i].transform.localPosition.x / uiWrapConent.itemSize);
                 break;
             }
@@ -195,7 +193,7 @@ public class UI_PlayingUI_WeaponList : MonoBehaviour
 	void InitializeItem (GameObject objectItem,int wrapIndex,int realIndex)
 	{
 		// 显示对应item对象.
-        int updateIndex = realIndex - Realindex + WeaponIDIndex;
+        int updateIndex = realIndex - centerRealIndex + WeaponIDIndex;
         while (updateIndex < 0)
         {
             // C# % keeps the sign of the dividend, so a multiple of the count is added first to
@@ -268,12 +266,12 @@ public class UI_PlayingUI_WeaponList : MonoBehaviour
 					switch (scrollViewMoving)
 					{
 						case ScrolViewMoveDir.Left:
-							int nexID = GetNextValidItem(false);
-							uiCenterOnChild.CenterOn(weaponList[nexID].transform);
+							int nextIndex = GetNextValidItem(false);
+							uiCenterOnChild.CenterOn(weaponList[nextIndex].transform);
 							break;
 						case ScrolViewMoveDir.Right:
-							nexID = GetNextValidItem(true);
-							uiCenterOnChild.CenterOn(weaponList[nexID].transform);
+							nextIndex = GetNextValidItem(true);
+							uiCenterOnChild.CenterOn(weaponList[nextIndex].transform);
 							break;
 					}
 				}
@@ -301,12 +299,12 @@ public class UI_PlayingUI_WeaponList : MonoBehaviour
 	
 	public void ButtonLeftClicked ()
 	{
-		int nexID = GetNextValidItem (true);
+		int nextIndex = GetNextValidItem (true);
 		// Because the list wraps, the previous valid slot can sit to the right of center in world
 		// space. In that case the click does nothing.
-		if (weaponList[nexID].transform.position.x < uiCenterOnChild.centeredObject.transform.position.x)
+		if (weaponList[nextIndex].transform.position.x < uiCenterOnChild.centeredObject.transform.position.x)
 		{
-			uiCenterOnChild.CenterOn (weaponList[nexID].transform);
+			uiCenterOnChild.CenterOn (weaponList[nextIndex].transform);
 		}
 	}
 
@@ -355,10 +353,10 @@ public class UI_PlayingUI_WeaponList : MonoBehaviour
 	
 	public void ButtonRightClicked ()
 	{
-		int nexID = GetNextValidItem (false);
-		if (weaponList[nexID].transform.position.x > uiCenterOnChild.centeredObject.transform.position.x)
+		int nextIndex = GetNextValidItem (false);
+		if (weaponList[nextIndex].transform.position.x > uiCenterOnChild.centeredObject.transform.position.x)
 		{
-			uiCenterOnChild.CenterOn (weaponList[nexID].transform);
+			uiCenterOnChild.CenterOn (weaponList[nextIndex].transform);
 		}
 	}
 	
@@ -394,7 +392,6 @@ public class UI_PlayingUI_WeaponList : MonoBehaviour
 		float offset;
 		float wSca;
 		Vector3 tmp;
-		float localMaxOffset;
 		float alphaWid = (alphaCenter - alphaMin);
 		Vector3 scaleWid = scaleCenter - scaleMin;
 		// Reads mPanel, so UpdateParas must have run. The clip offset is divided by this object's
@@ -410,12 +407,11 @@ public class UI_PlayingUI_WeaponList : MonoBehaviour
 				offset = Mathf.Abs (myTransformPos.x - tmp.x);
 			else
 				offset = Mathf.Abs (myTransformPos.y - tmp.y);
-			localMaxOffset = maxOffset;
 			
 			// Example: itemSize 200 and childsInvolved 2 give maxOffset 400. A slot 100 away gets
 			// wSca 0.75, so alpha = 0.3 + 0.7 × 0.75 = 0.825. At 400 or more it is clamped to the
 			// minimum.
-			wSca = 1.0f - offset / localMaxOffset;
+			wSca = 1.0f - offset / maxOffset;
 			
 			if (wSca > .0f)
 			{

@@ -186,9 +186,9 @@ public class UI_ReplayMission : MonoInstance<UI_ReplayMission>, UIBase
 			return false;
 		
         //上一关是主线教程
-        bool isMissionSevenResurrectionFinished = MissionMainLoader.GetMissionMainRealData (0).hasFinished;
-        bool isMissionFirstResurrectionFinished = MissionMainLoader.GetMissionMainRealData (1).hasFinished;
-        if (isMissionSevenResurrectionFinished && !isMissionFirstResurrectionFinished && !GameDataSave.HasShowReplayTutorial)
+        bool isMission0Finished = MissionMainLoader.GetMissionMainRealData (0).hasFinished;
+        bool isMission1Finished = MissionMainLoader.GetMissionMainRealData (1).hasFinished;
+        if (isMission0Finished && !isMission1Finished && !GameDataSave.HasShowReplayTutorial)
 			return true;
 		
 		return false;
@@ -284,11 +284,10 @@ public class UI_ReplayMission : MonoInstance<UI_ReplayMission>, UIBase
 			missionIDs.Add(firstUnfinishedMainMission);
 
 		// rest
-		List<int> missionKindIDs2 = MissionMainLoader.GetMissionKindIDs();
-		for(int i=missionKindIDs2.Count-1; i>=0; i--)
+		for(int i=missionKindIDs.Count-1; i>=0; i--)
 		{
-			if (!missionIDs.Contains(missionKindIDs2[i]) && MissionMainLoader.GetMissionMainRealData(missionKindIDs2[i]).hasFinished)
-				missionIDs.Add(missionKindIDs2[i]);
+			if (!missionIDs.Contains(missionKindIDs[i]) && MissionMainLoader.GetMissionMainRealData(missionKindIDs[i]).hasFinished)
+				missionIDs.Add(missionKindIDs[i]);
 		}
 		
 		return missionIDs;
@@ -334,31 +333,31 @@ public class UI_ReplayMission : MonoInstance<UI_ReplayMission>, UIBase
 	private List<int> GetDailyMissionIDs()
 	{
 		// 任务完成可领取 > 完全没做的任务 > 已完成的任务
-		List<int> notFinishNotInDaily = new List<int>();
-		List<int> notFinishInDaily = new List<int>();
-		List<int> finishNoTake = new List<int>();
+		List<int> notFinished = new List<int>();
+		List<int> finishedNotTaken = new List<int>();
+		List<int> rewardTaken = new List<int>();
 
 		DailyMissionRealtimeData realtime = DailyMissionLoader.GetDailyMissionRealtimeData();
 		for(int i = 0; i < realtime.curMissionID.Count; i++)
 		{
 			if(realtime.hasReward[i] == true)
 			{
-				finishNoTake.Add(realtime.curMissionID[i]);
+				rewardTaken.Add(realtime.curMissionID[i]);
 			}
 			else if(DailyMissionLoader.IsDailyMissionFinished(realtime.curMissionID[i]) == true)
 			{
-				notFinishInDaily.Add(realtime.curMissionID[i]);
+				finishedNotTaken.Add(realtime.curMissionID[i]);
 			}
 			else
 			{
-				notFinishNotInDaily.Add(realtime.curMissionID[i]);
+				notFinished.Add(realtime.curMissionID[i]);
 			}
 		}
 
 		List<int> missionIDs = new List<int>();
-		missionIDs.AddRange(notFinishInDaily);
-		missionIDs.AddRange(notFinishNotInDaily);
-		missionIDs.AddRange(finishNoTake);
+		missionIDs.AddRange(finishedNotTaken);
+		missionIDs.AddRange(notFinished);
+		missionIDs.AddRange(rewardTaken);
 
 		return missionIDs;
 	}
