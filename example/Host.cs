@@ -31,11 +31,6 @@ public class Host
         Resources.resolver = path => path.StartsWith("UIPrefab/") ? Prefabs.Window(path.Substring(9)) : null;
     }
 
-    public void RunFile(IEnumerable<string> lines)
-    {
-        foreach (string line in lines) Run(line);
-    }
-
     /// <summary>Runs one command, then one frame (frames N runs N).</summary>
     public void Run(string line)
     {
@@ -205,7 +200,6 @@ public class Host
             Type ct = Builder.FindType(s);
             if (ct != null && ct.IsClass)
             {
-                List<string> rest = args;
                 int start = at;
                 foreach (ConstructorInfo c in ct.GetConstructors().OrderByDescending(c => c.GetParameters().Length))
                 {
@@ -213,9 +207,9 @@ public class Host
                     {
                         int pos = start;
                         ParameterInfo[] ps = c.GetParameters();
-                        if (ps.Length > rest.Count - start) continue;
+                        if (ps.Length > args.Count - start) continue;
                         object[] vals = new object[ps.Length];
-                        for (int i = 0; i < ps.Length; i++) vals[i] = Convert(ps[i].ParameterType, rest, ref pos);
+                        for (int i = 0; i < ps.Length; i++) vals[i] = Convert(ps[i].ParameterType, args, ref pos);
                         at = pos;
                         return c.Invoke(vals);
                     }

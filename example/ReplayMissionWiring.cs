@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The replay-mission list: its item prefab, the item list empty at first, and the scroll view
 /// as the prefab holds it: a vertical view 250 high on the scroll view's own panel, the grid inside it

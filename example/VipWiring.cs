@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// The VIP window in the game scene: its creator beside the UI root's, and the labels laid out under
 /// the parts the window shows and hides as the prefab holds them.

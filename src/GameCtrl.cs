@@ -98,25 +98,25 @@ public class GameCtrl : MonoBehaviour
     // 快速射击：付了押注，第一回合开始决斗
     public void AcceptDrawGame()
     {
-        UI_QuickDraw_Creator uiQuickDraw = UI_Manage.GetInstance().uiQuickDrawCreator;
-        QuickDrawCtrl.betNumber = uiQuickDraw.GetBetNumber();
+        UI_QuickDraw_Creator creator = UI_Manage.GetInstance().uiQuickDrawCreator;
+        QuickDrawCtrl.betNumber = creator.GetBetNumber();
         QuickDrawCtrl.currentRound = 1;
         QuickDrawCtrl.winNumber = 0;
         // 金币条只在投注界面显示
         UI_Manage.GetInstance().uiCommon.Hide(UICommonType.Coin_Gem);
-        uiQuickDraw.SetCurrentWindow(QuickDrawWindows.Shooting, UI_QuickDraw.instance.uiPara.whichCallMe);
-        uiQuickDraw.ShowShootingRound();
+        creator.SetCurrentWindow(QuickDrawWindows.Shooting, UI_QuickDraw.instance.uiPara.whichCallMe);
+        creator.ShowShootingRound();
         AudioController.GetInstance().PlaySound(AudioName.game_draw_bgm, 1.0f);
     }
 
     // 决斗中放弃：直接结算
     public void QdShootingGiveUp()
     {
-        UI_QuickDraw_Creator uiQuickDraw = UI_Manage.GetInstance().uiQuickDrawCreator;
-        uiQuickDraw.SetMyJoystickEnable(false);
+        UI_QuickDraw_Creator creator = UI_Manage.GetInstance().uiQuickDrawCreator;
+        creator.SetMyJoystickEnable(false);
         // 放弃框答“是”后不会自己关上：这里关掉，它压的返回键监听也弹出
         UI_QuickDraw.instance.uiQdShooting.uiGiveUp.Hide(true);
-        uiQuickDraw.SetCurrentWindow(QuickDrawWindows.GameOver, UI_QuickDraw.instance.uiPara.whichCallMe);
+        creator.SetCurrentWindow(QuickDrawWindows.GameOver, UI_QuickDraw.instance.uiPara.whichCallMe);
     }
 
     // 结算后再来一局：回到投注界面

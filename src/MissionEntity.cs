@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// 任务实体，处理给任务系统的消息。
 /// </summary>

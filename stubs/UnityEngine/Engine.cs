@@ -15,7 +15,6 @@ namespace UnityEngine
 
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get; private set; }
 
         public static float timeScale
         {
@@ -25,7 +24,6 @@ namespace UnityEngine
 
         internal static void Advance()
         {
-            frameCount++;
             realtimeSinceStartup += Step;
             time += Step * _timeScale;
         }
@@ -33,7 +31,6 @@ namespace UnityEngine
         internal static void Reset()
         {
             time = realtimeSinceStartup = 0;
-            frameCount = 0;
             _timeScale = 1;
         }
     }
@@ -44,7 +41,6 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public Vector2 position;
         public TouchPhase phase;
     }
 
@@ -76,7 +72,6 @@ namespace UnityEngine
         public static TextWriter output = Console.Out;
 
         public static void Log(object message) { output.WriteLine(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
         public static void LogWarning(object message, Object context) { Log(message); }
     }

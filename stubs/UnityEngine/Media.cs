@@ -117,7 +117,6 @@ namespace UnityEngine
     /// <summary>A plain orthographic camera: world x and y map to screen pixels around the screen's centre.</summary>
     public class Camera : Behaviour
     {
-        public static Camera main;
         public float orthographicSize = 1;
 
         public Vector3 WorldToScreenPoint(Vector3 p)

@@ -149,8 +149,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = true) where T : class { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-
-        public void SendMessage(string method, object value = null) { gameObject.SendMessage(method, value); }
     }
 
     public class Behaviour : Component
