@@ -17,7 +17,8 @@ public class Play
         {
             foreach (string command in commands)
             {
-                if (command.StartsWith("bonus ")) Bonus(command.Split(' ')[1], float.Parse(command.Split(' ')[2], System.Globalization.CultureInfo.InvariantCulture));
+                string[] w = command.Split(' ');
+                if (w[0] == "bonus") Bonus(w[1], float.Parse(w[2], System.Globalization.CultureInfo.InvariantCulture));
                 else Host.Run(command);
             }
         }
